@@ -7,7 +7,6 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Text;
-using System.Text.Json;
 using System.Threading;
 using Common;
 using UnityEngine;
@@ -20,7 +19,7 @@ public static class Program
     {
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         TextWriter output = Console.Out;
-        using (GameServer.Server server = new GameServer.Server(ServerPort(), output))
+        using (GameServer.Server server = new GameServer.Server(Network.Networker.Instance.port, output))
         {
             GameObject main = new GameObject("GameMain");
             main.AddComponent<GameMain>();
@@ -56,15 +55,6 @@ public static class Program
             Thread.Sleep(100);
         }
         return 0;
-    }
-
-    private static int ServerPort()
-    {
-        string file = Path.Combine(Resources.root, "Settings", "Network.json");
-        using (JsonDocument settings = JsonDocument.Parse(File.ReadAllText(file)))
-        {
-            return settings.RootElement.GetProperty("port").GetInt32();
-        }
     }
 
     private static string Run(string command, string arg, GameServer.Server server)

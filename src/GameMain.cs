@@ -1,20 +1,56 @@
 using Common;
+using Game.Setting;
+using Goods;
+using GwScene;
+using Locale;
+using Network;
+using Network.Messages;
 using UnityEngine;
 
 /// <summary>
-/// 客户端入口: 创建各管理器, 每帧分发, 销毁时全部释放
+/// 客户端入口: 连接服务器, 创建各管理器并绑定消息, 每帧分发消息; 销毁时全部释放
 /// </summary>
 public class GameMain : MonoBehaviour
 {
+    private NetMessageReg m_msgReg;
+
     void Awake()
     {
-        UIManager.Instance.Initialize();
-        SceneViewPathInfoReader.Instance.Initialize();
+        Networker.Instance.Connect();
+        // Touching an Instance creates the manager and runs its Initialize, which binds its messages.
+        object[] managers =
+        {
+            UIManager.Instance, TextManager.Instance, GameSettingData.Instance, BackpackInfoManager.Instance,
+            SinglePanelMgr.Instance, SceneViewPathInfoReader.Instance,
+        };
+        m_msgReg = new NetMessageReg(
+            NetMessageReg.Bind<GS2U_RoleProp>(LPersistentData.OnRecvMessage),
+            NetMessageReg.Bind<GS2U_EnterMap>(WorldState.OnRecvMessage),
+            NetMessageReg.Bind<GS2U_CharacterAppear>(WorldState.OnRecvMessage),
+            NetMessageReg.Bind<GS2U_CharacterDisappear>(WorldState.OnRecvMessage),
+            NetMessageReg.Bind<GS2U_LookMountInfo>(msg => MountDatas.datas.OnRecvMessage(msg)),
+            NetMessageReg.Bind<GS2U_MountShapeList>(msg => MountDatas.datas.OnRecvMessage(msg)),
+            NetMessageReg.Bind<GS2U_NewMountShape>(msg => MountDatas.datas.OnRecvMessage(msg)),
+            NetMessageReg.Bind<MountShapeShift>(msg => MountDatas.datas.OnRecvMessage(msg)));
+    }
+
+    void Update()
+    {
+        Networker.Instance.Dispatch();
     }
 
     void OnDestroy()
     {
+        m_msgReg.Dispose();
+        MountDatas.release();
         SceneViewPathInfoReader.DestroyInstance();
+        SinglePanelMgr.DestroyInstance();
+        BackpackInfoManager.DestroyInstance();
+        GameSettingData.DestroyInstance();
+        TextManager.DestroyInstance();
         UIManager.DestroyInstance();
+        LPersistentData.Clear();
+        WorldState.activeScene = null;
+        Networker.Instance.Disconnect();
     }
 }

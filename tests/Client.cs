@@ -1,26 +1,73 @@
 using System;
 using System.IO;
 using Common;
+using Game.Setting;
+using Network;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The client as the host starts it: GameMain on a GameObject, frames of 1/30 s. Disposing ends it and clears the
-/// scene, so that each test starts from nothing.
+/// The client as the host starts it: the server stand-in on loopback, GameMain on a GameObject, frames of 1/30 s.
+/// Disposing ends it and clears the scene, so that each test starts from nothing.
 /// </summary>
 public sealed class Client : IDisposable
 {
     public const float Frame = 1f / 30f;
 
+    public readonly GameServer.Server server = new GameServer.Server(0, null);
+
     private readonly GameObject m_main;
+
+    private uint m_marker;
 
     public Client()
     {
         GameFilePathDef.MinimapDirPath = Directory.CreateTempSubdirectory("minimap").FullName;
+        Networker.Instance.port = server.Port;
         m_main = new GameObject("GameMain");
         m_main.AddComponent<GameMain>();
+        WaitFor(() => server.ClientCount == 1);
+    }
+
+    /// <summary>
+    /// The server sends the lines; returns once the client has handled them (a marker setting sent after them
+    /// has arrived).
+    /// </summary>
+    public void Send(params string[] lines)
+    {
+        foreach (string line in lines)
+        {
+            server.Send(line);
+        }
+        uint marker = ++m_marker;
+        server.Send("GS2U_GameSetting {\"m_key\":65535,\"m_value\":" + marker + "}");
+        uint value = 0;
+        WaitFor(() =>
+        {
+            FrameDriver.Step(Frame);
+            return GameSettingData.Instance.TryGetServerDataFromDict(65535, ref value) && value == marker;
+        });
+    }
+
+    /// <summary>
+    /// The messages the client has sent, once the given count has reached the server.
+    /// </summary>
+    public string[] Sent(int count)
+    {
+        WaitFor(() => server.Received.Length >= count);
+        return server.Received;
+    }
+
+    public static void WaitFor(Func<bool> condition)
+    {
+        DateTime end = DateTime.Now.AddSeconds(5);
+        while (!condition())
+        {
+            Assert.True(DateTime.Now < end, "timed out");
+            System.Threading.Thread.Sleep(2);
+        }
     }
 
     public void Wait(float seconds)
@@ -45,5 +92,6 @@ public sealed class Client : IDisposable
             UnityEngine.Object.DestroyImmediate(root);
         }
         FrameDriver.EndOfFrame();
+        server.Dispose();
     }
 }

@@ -39,8 +39,7 @@ namespace UnityEngine
 
         public override bool Equals(object other)
         {
-            Object obj = other as Object;
-            return other == null || obj != null ? this == obj : false;
+            return ReferenceEquals(this, other) || (other == null && !this);
         }
 
         public override int GetHashCode()

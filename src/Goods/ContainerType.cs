@@ -1,0 +1,7 @@
+namespace Goods
+{
+    public enum ContainerType
+    {
+        Item_Location_Bag,
+    }
+}

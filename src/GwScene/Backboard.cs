@@ -1,0 +1,22 @@
+namespace GwScene
+{
+    /// <summary>
+    /// 本地角色的选择状态: 选中的目标与头像显示的目标
+    /// </summary>
+    public class Backboard
+    {
+        public ulong curSelectedCode;
+
+        public Character displaySelected;
+
+        public void Write_DisplaySelected(Character target)
+        {
+            displaySelected = target;
+        }
+
+        public void Write_ObjectSelected(Character target)
+        {
+            curSelectedCode = target != null ? target.code : 0;
+        }
+    }
+}

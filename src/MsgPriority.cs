@@ -1,0 +1,7 @@
+/// <summary>
+/// 消息优先级
+/// </summary>
+public enum MsgPriority
+{
+    Low,
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Network.Messages
+{
+    public class GS2U_CrosGentingRank
+    {
+        public List<CrosGentingRanks> m_ranks;
+    }
+}

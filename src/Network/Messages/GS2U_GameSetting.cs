@@ -1,0 +1,9 @@
+namespace Network.Messages
+{
+    public class GS2U_GameSetting
+    {
+        public uint m_key;
+
+        public uint m_value;
+    }
+}

@@ -1,0 +1,9 @@
+namespace Network.Messages
+{
+    public class GS2U_ItemCountChange
+    {
+        public ulong m_uid;
+
+        public int m_count;
+    }
+}

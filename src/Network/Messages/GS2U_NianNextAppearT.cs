@@ -1,0 +1,6 @@
+namespace Network.Messages
+{
+    public class GS2U_NianNextAppearT
+    {
+    }
+}

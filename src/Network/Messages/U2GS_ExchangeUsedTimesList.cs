@@ -1,0 +1,6 @@
+namespace Network.Messages
+{
+    public class U2GS_ExchangeUsedTimesList
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Network.Messages
+{
+    public class U2GS_FinalBattleInviteAck
+    {
+        public byte m_flag;
+    }
+}
