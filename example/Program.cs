@@ -23,7 +23,10 @@ public static class Program
         {
             GameObject main = new GameObject("GameMain");
             main.AddComponent<GameMain>();
-            FrameDriver.Step(FrameSeconds);
+            for (int i = 0; i < 200 && server.ClientCount == 0; i++)
+            {
+                Thread.Sleep(10);
+            }
             string line;
             while ((line = Console.ReadLine()) != null)
             {

@@ -6,6 +6,7 @@ using Locale;
 using Network;
 using Network.Messages;
 using UnityEngine;
+using UniScene;
 
 /// <summary>
 /// 客户端入口: 连接服务器, 创建各管理器并绑定消息, 每帧分发消息; 销毁时全部释放
@@ -21,17 +22,28 @@ public class GameMain : MonoBehaviour
         object[] managers =
         {
             UIManager.Instance, TextManager.Instance, GameSettingData.Instance, BackpackInfoManager.Instance,
-            SinglePanelMgr.Instance, SceneViewPathInfoReader.Instance,
+            SinglePanelMgr.Instance, FlowerManager.Instance, SceneViewPathInfoReader.Instance,
         };
         m_msgReg = new NetMessageReg(
             NetMessageReg.Bind<GS2U_RoleProp>(LPersistentData.OnRecvMessage),
             NetMessageReg.Bind<GS2U_EnterMap>(WorldState.OnRecvMessage),
             NetMessageReg.Bind<GS2U_CharacterAppear>(WorldState.OnRecvMessage),
             NetMessageReg.Bind<GS2U_CharacterDisappear>(WorldState.OnRecvMessage),
+            NetMessageReg.Bind<GS2U_TaskAccept>(msg => Game.Sig.mission.emit_AddNewAcceptTask(msg.m_taskId)),
+            NetMessageReg.Bind<GS2U_TaskComplete>(msg => Game.Sig.mission.emit_AddNewCompleteTask(msg.m_taskId)),
             NetMessageReg.Bind<GS2U_LookMountInfo>(msg => MountDatas.datas.OnRecvMessage(msg)),
             NetMessageReg.Bind<GS2U_MountShapeList>(msg => MountDatas.datas.OnRecvMessage(msg)),
             NetMessageReg.Bind<GS2U_NewMountShape>(msg => MountDatas.datas.OnRecvMessage(msg)),
             NetMessageReg.Bind<MountShapeShift>(msg => MountDatas.datas.OnRecvMessage(msg)));
+    }
+
+    /// <summary>
+    /// The main panel opens on the first frame, once the settings the server sent at login are in.
+    /// </summary>
+    void Start()
+    {
+        Networker.Instance.Dispatch();
+        UIManager.Instance.OpenScene<MainPanel>("UI/Panel/MainPanel/MainPanel");
     }
 
     void Update()
@@ -44,6 +56,8 @@ public class GameMain : MonoBehaviour
         m_msgReg.Dispose();
         MountDatas.release();
         SceneViewPathInfoReader.DestroyInstance();
+        FlowerManager.DestroyInstance();
+        VFXManager.DestroyInstance();
         SinglePanelMgr.DestroyInstance();
         BackpackInfoManager.DestroyInstance();
         GameSettingData.DestroyInstance();

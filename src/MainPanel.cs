@@ -1,11 +1,8 @@
 using System;
 using System.Collections;
 using Common;
-using Db;
-using FancyScrollView.Common;
 using GwScene;
 using Locale;
-using UniRx;
 using UnityEngine;
 using UniScene;
 

@@ -22,13 +22,20 @@ public sealed class Client : IDisposable
 
     private uint m_marker;
 
-    public Client()
+    /// <summary>
+    /// Starts the client; with start, runs its first frame, which opens the main panel.
+    /// </summary>
+    public Client(bool start = true)
     {
         GameFilePathDef.MinimapDirPath = Directory.CreateTempSubdirectory("minimap").FullName;
         Networker.Instance.port = server.Port;
         m_main = new GameObject("GameMain");
         m_main.AddComponent<GameMain>();
         WaitFor(() => server.ClientCount == 1);
+        if (start)
+        {
+            FrameDriver.Step(Frame);
+        }
     }
 
     /// <summary>

@@ -35,6 +35,8 @@ namespace Locale
         WingStarUpgradingPanel_Tip_MaxStarLevel = 900028,
         WingStarUpgradingPanel_Tip_MoneyNotEnough = 900029,
         群雄逐鹿_BuffTips = 900030,
+        AcceptFlower_OffLine = 900031,
+        AcceptFlower_Tip = 900032,
         TextDefText66628 = 66628,
         TextDefText146245 = 146245,
         TextDefText162519 = 162519,

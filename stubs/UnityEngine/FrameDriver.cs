@@ -33,6 +33,8 @@ namespace UnityEngine
 
         private static readonly List<Object> ms_toDestroy = new List<Object>();
 
+        private static readonly List<KeyValuePair<Object, float>> ms_timedDestroys = new List<KeyValuePair<Object, float>>();
+
         /// <summary>The scene's root objects, in the order they were made.</summary>
         public static IList<GameObject> roots
         {
@@ -45,6 +47,11 @@ namespace UnityEngine
             {
                 ms_toDestroy.Add(obj);
             }
+        }
+
+        internal static void DestroyAt(Object obj, float time)
+        {
+            ms_timedDestroys.Add(new KeyValuePair<Object, float>(obj, time));
         }
 
         /// <summary>Runs one frame that lasts the given seconds.</summary>
@@ -73,6 +80,15 @@ namespace UnityEngine
             }
 
             RunInvokes();
+
+            foreach (KeyValuePair<Object, float> timed in ms_timedDestroys.ToArray())
+            {
+                if (timed.Value <= Time.time + 0.0001f)
+                {
+                    ms_timedDestroys.Remove(timed);
+                    DestroyAtEndOfFrame(timed.Key);
+                }
+            }
 
             ms_coroutines.RemoveAll(c => c.m_done || c.m_owner.m_destroyed);
             foreach (Coroutine coroutine in ms_coroutines.ToArray())

@@ -81,6 +81,14 @@ namespace UnityEngine
             }
         }
 
+        public static void Destroy(Object obj, float t)
+        {
+            if (obj)
+            {
+                FrameDriver.DestroyAt(obj, Time.time + t);
+            }
+        }
+
         public static void DestroyImmediate(Object obj)
         {
             if (obj)

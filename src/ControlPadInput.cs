@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// 主界面: 移动摇杆
+/// </summary>
+public class ControlPadInput : MonoBehaviour
+{
+}

@@ -1,0 +1,8 @@
+using Common;
+
+/// <summary>
+/// 邮件
+/// </summary>
+public class MailPanel : UIScene
+{
+}

@@ -1,0 +1,11 @@
+using Common;
+
+namespace NewMission
+{
+    /// <summary>
+    /// 史诗任务追踪
+    /// </summary>
+    public class EpicTracePanel : UIScene
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Common;
+
+namespace NewMission
+{
+    /// <summary>
+    /// 任务追踪
+    /// </summary>
+    public class TraceMissionPanel : UIScene
+    {
+    }
+}

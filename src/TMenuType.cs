@@ -1,0 +1,7 @@
+/// <summary>
+/// 主菜单功能
+/// </summary>
+public enum TMenuType
+{
+    HangUp,
+}
