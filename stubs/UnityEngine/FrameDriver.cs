@@ -23,6 +23,8 @@ namespace UnityEngine
             }
         }
 
+        private static double ms_time;
+
         internal static readonly List<GameObject> ms_roots = new List<GameObject>();
 
         internal static readonly List<MonoBehaviour> ms_behaviours = new List<MonoBehaviour>();
@@ -57,9 +59,11 @@ namespace UnityEngine
         /// <summary>Runs one frame that lasts the given seconds.</summary>
         public static void Step(float seconds)
         {
+            // Kept in double, so that many small frames add up without drift.
+            ms_time += seconds;
             Time.deltaTime = seconds;
-            Time.time += seconds;
-            Time.unscaledTime += seconds;
+            Time.time = (float)ms_time;
+            Time.unscaledTime = (float)ms_time;
             Time.frameCount++;
 
             ms_behaviours.RemoveAll(b => b.m_destroyed);

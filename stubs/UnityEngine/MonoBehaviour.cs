@@ -88,7 +88,7 @@ namespace UnityEngine
         {
             get
             {
-                return Time.frameCount >= m_resumeFrame && Time.time >= m_resumeTime && (m_waitFor == null || m_waitFor.m_done);
+                return Time.frameCount >= m_resumeFrame && Time.time + 0.0001f >= m_resumeTime && (m_waitFor == null || m_waitFor.m_done);
             }
         }
 
