@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -5,11 +7,26 @@ using UnityEngine;
 /// </summary>
 public class ActivityPanel : MonoBehaviour
 {
+    private readonly List<GameObject> m_buttons = new List<GameObject>();
+
     void Awake()
     {
+        Wire("MenuOne/Daily", () => DailyPanel.Open());
+    }
+
+    private void Wire(string path, Action open)
+    {
+        GameObject button = transform.Find(path).gameObject;
+        UIEventListener.Get(button).onClick = go => open();
+        m_buttons.Add(button);
     }
 
     public void Destroy()
     {
+        foreach (GameObject button in m_buttons)
+        {
+            UIEventListener.Get(button).onClick = null;
+        }
+        m_buttons.Clear();
     }
 }

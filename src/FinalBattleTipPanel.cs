@@ -1,5 +1,6 @@
 using Game;
 using UnityEngine;
+using Common;
 
 /// <summary>
 /// 跨服战提示面板

@@ -1,6 +1,9 @@
 using UnityEngine;
 using System.Collections;
 using Locale;
+using Common;
+using Game;
+using GwScene;
 
 /// <summary>
 /// 跨服战界面

@@ -1,4 +1,5 @@
 using Common;
+using Daily;
 using Game.Setting;
 using Goods;
 using GwScene;
@@ -18,12 +19,7 @@ public class GameMain : MonoBehaviour
     void Awake()
     {
         Networker.Instance.Connect();
-        // Touching an Instance creates the manager and runs its Initialize, which binds its messages.
-        object[] managers =
-        {
-            UIManager.Instance, TextManager.Instance, GameSettingData.Instance, BackpackInfoManager.Instance,
-            SinglePanelMgr.Instance, FlowerManager.Instance, SceneViewPathInfoReader.Instance,
-        };
+        // The role and scene state is bound first, so the managers' handlers see it already updated.
         m_msgReg = new NetMessageReg(
             NetMessageReg.Bind<GS2U_RoleProp>(LPersistentData.OnRecvMessage),
             NetMessageReg.Bind<GS2U_EnterMap>(WorldState.OnRecvMessage),
@@ -35,6 +31,13 @@ public class GameMain : MonoBehaviour
             NetMessageReg.Bind<GS2U_MountShapeList>(msg => MountDatas.datas.OnRecvMessage(msg)),
             NetMessageReg.Bind<GS2U_NewMountShape>(msg => MountDatas.datas.OnRecvMessage(msg)),
             NetMessageReg.Bind<MountShapeShift>(msg => MountDatas.datas.OnRecvMessage(msg)));
+        // Touching an Instance creates the manager and runs its Initialize, which binds its messages.
+        object[] managers =
+        {
+            UIManager.Instance, TextManager.Instance, GameSettingData.Instance, BackpackInfoManager.Instance,
+            SinglePanelMgr.Instance, FlowerManager.Instance, FriendsManager.Instance, DailyManager.Instance,
+            FinalBattleManager.Instance, MonsterNianManager.Instance, SceneViewPathInfoReader.Instance,
+        };
     }
 
     /// <summary>
@@ -56,8 +59,13 @@ public class GameMain : MonoBehaviour
         m_msgReg.Dispose();
         MountDatas.release();
         SceneViewPathInfoReader.DestroyInstance();
+        MonsterNianManager.DestroyInstance();
+        FinalBattleManager.DestroyInstance();
+        DailyManager.DestroyInstance();
+        FriendsManager.DestroyInstance();
         FlowerManager.DestroyInstance();
         VFXManager.DestroyInstance();
+        UICommon.BaseTips.DestroyInstance();
         SinglePanelMgr.DestroyInstance();
         BackpackInfoManager.DestroyInstance();
         GameSettingData.DestroyInstance();

@@ -54,8 +54,15 @@ namespace GameServer
             {
                 foreach (StreamWriter client in m_clients)
                 {
-                    client.WriteLine(line);
-                    client.Flush();
+                    try
+                    {
+                        client.WriteLine(line);
+                        client.Flush();
+                    }
+                    catch (Exception e) when (e is IOException || e is ObjectDisposedException)
+                    {
+                        // The client is gone; its reader removes it.
+                    }
                 }
             }
         }
@@ -67,22 +74,31 @@ namespace GameServer
                 while (true)
                 {
                     TcpClient client = m_listener.AcceptTcpClient();
-                    NetworkStream stream = client.GetStream();
-                    StreamWriter writer = new StreamWriter(stream, new UTF8Encoding(false));
+                    StreamReader streamReader;
+                    StreamWriter writer;
+                    try
+                    {
+                        NetworkStream stream = client.GetStream();
+                        streamReader = new StreamReader(stream, Encoding.UTF8);
+                        writer = new StreamWriter(stream, new UTF8Encoding(false));
+                    }
+                    catch (Exception e) when (e is InvalidOperationException || e is ArgumentException)
+                    {
+                        // The client left at once.
+                        continue;
+                    }
                     lock (m_clients)
                     {
                         m_clients.Add(writer);
                     }
-                    Thread reader = new Thread(() => ReadLoop(new StreamReader(stream, Encoding.UTF8), writer));
+                    Thread reader = new Thread(() => ReadLoop(streamReader, writer));
                     reader.IsBackground = true;
                     reader.Start();
                 }
             }
-            catch (SocketException)
+            catch (Exception e) when (e is SocketException || e is ObjectDisposedException || e is InvalidOperationException)
             {
-            }
-            catch (ObjectDisposedException)
-            {
+                // The listener was stopped.
             }
         }
 
@@ -106,7 +122,7 @@ namespace GameServer
                     }
                 }
             }
-            catch (IOException)
+            catch (Exception e) when (e is IOException || e is ObjectDisposedException)
             {
             }
             lock (m_clients)

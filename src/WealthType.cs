@@ -1,0 +1,10 @@
+/// <summary>
+/// 货币
+/// </summary>
+public enum WealthType
+{
+    Gold,
+    BindGold,
+    Diamond,
+    BindDiamond,
+}
