@@ -221,9 +221,8 @@ public class FinalBattleAuctionPanel : Common.UIScene
         uint addPrice = 0;
         uint.TryParse(m_addPrice.text, out addPrice);
         // One step must always remain: with addmoney 10, a raise of 20 drops to 10 and a raise of
-        // 10 stays. These are uint values, so a raise smaller than addmoney wraps to a large
-        // number and passes this check.
-        if (addPrice - m_auctionItemInfo.addmoney >= m_auctionItemInfo.addmoney)
+        // 10 stays.
+        if (addPrice >= m_auctionItemInfo.addmoney && addPrice - m_auctionItemInfo.addmoney >= m_auctionItemInfo.addmoney)
         {
             m_addPrice.text = (addPrice - (uint)m_auctionItemInfo.addmoney).ToString();
             m_currentPrice -= (uint)m_auctionItemInfo.addmoney;
@@ -239,7 +238,7 @@ public class FinalBattleAuctionPanel : Common.UIScene
 
         // This matches the guard in PressDown, so the down button greys out exactly when PressDown
         // would refuse.
-        if (addPrice - m_auctionItemInfo.addmoney < (uint)m_auctionItemInfo.addmoney)
+        if (addPrice < m_auctionItemInfo.addmoney || addPrice - m_auctionItemInfo.addmoney < (uint)m_auctionItemInfo.addmoney)
         {
             add_downBox.enabled = false;
             add_downSprite.color = Color.gray;

@@ -91,6 +91,24 @@ public sealed class Client : IDisposable
         return found ? found.gameObject : null;
     }
 
+    public string Text(string path)
+    {
+        return Find(path).GetComponent<UILabel>().text;
+    }
+
+    /// <summary>
+    /// Clicks the object at the path; false when it cannot be clicked.
+    /// </summary>
+    public bool Click(string path)
+    {
+        return NGUIInput.Click(Find(path));
+    }
+
+    public static T Open<T>() where T : UIScene
+    {
+        return UIManager.Instance.FindUISceneByType<T>();
+    }
+
     public void Dispose()
     {
         UnityEngine.Object.DestroyImmediate(m_main);

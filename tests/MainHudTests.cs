@@ -11,7 +11,7 @@ public class MainHudTests
         int count = 0;
         foreach (Transform child in UIManager.Instance.uiRoot.transform)
         {
-            count += child.name == "ef_marry09" && child.gameObject ? 1 : 0;
+            count += child.name.StartsWith("ef_marry09") && child.gameObject ? 1 : 0;
         }
         return count;
     }
