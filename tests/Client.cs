@@ -51,6 +51,8 @@ public sealed class Client : IDisposable
         uint marker = ++m_marker;
         server.Send("GS2U_GameSetting {\"m_key\":65535,\"m_value\":" + marker + "}");
         uint value = 0;
+        // Lets the lines arrive together, so that they are handled in one frame.
+        System.Threading.Thread.Sleep(20);
         WaitFor(() =>
         {
             FrameDriver.Step(Frame);

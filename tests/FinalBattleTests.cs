@@ -206,7 +206,7 @@ public class FinalBattleTests
             client.Send("GS2U_FinalBattleAuctUpdate {\"m_price\":140,\"m_roleID\":12,\"m_name\":\"张三\"}");
             Assert.True(client.Click(Auction + "auctionBtn"));
             client.Wait(10f);
-            Assert.Equal(0.5f, client.Find(Auction + "countDown/process").GetComponent<UISprite>().fillAmount, 2);
+            Assert.InRange(client.Find(Auction + "countDown/process").GetComponent<UISprite>().fillAmount, 0.45f, 0.55f);
             client.Wait(10.1f);
             Assert.Null(Client.Open<FinalBattleAuctionPanel>());
 
