@@ -36,7 +36,7 @@ public class GameMain : MonoBehaviour
         {
             UIManager.Instance, TextManager.Instance, GameSettingData.Instance, BackpackInfoManager.Instance,
             SinglePanelMgr.Instance, FlowerManager.Instance, FriendsManager.Instance, DailyManager.Instance,
-            FinalBattleManager.Instance, MonsterNianManager.Instance, SceneViewPathInfoReader.Instance,
+            FinalBattleManager.Instance, GentingManager.Instance, MonsterNianManager.Instance, SceneViewPathInfoReader.Instance,
         };
     }
 
@@ -60,6 +60,7 @@ public class GameMain : MonoBehaviour
         MountDatas.release();
         SceneViewPathInfoReader.DestroyInstance();
         MonsterNianManager.DestroyInstance();
+        GentingManager.DestroyInstance();
         FinalBattleManager.DestroyInstance();
         DailyManager.DestroyInstance();
         FriendsManager.DestroyInstance();

@@ -6,7 +6,6 @@ using UnityEngine;
 using GwScene;
 using Network;
 using Network.Messages;
-using Database.Provider;
 using Goods;
 using Locale;
 using Common;

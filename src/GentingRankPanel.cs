@@ -7,7 +7,6 @@ using GwScene;
 using Network;
 using Network.Messages;
 using Common.Collections.Generic;
-using Database.Provider;
 using Goods;
 using Locale;
 using Common;

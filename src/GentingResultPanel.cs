@@ -4,6 +4,7 @@ using Locale;
 using System;
 using System.Text;
 using GwScene;
+using Common;
 using Object = UnityEngine.Object;
 
 public class GentingResultPanel : UIScene

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Locale;
+using Common;
 
 public class MatchPanel : UIScene {
 	public static MatchPanel Open()

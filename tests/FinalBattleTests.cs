@@ -70,7 +70,8 @@ public class FinalBattleTests
             Assert.Equal("head_1", client.Find(Prepare + "TeamPrepare/TeamList/Slot1/Head").GetComponent<UISprite>().spriteName);
             Assert.Equal(new[] { "友8", "友3", "友5" }, Friends(client).ConvertAll(r => r.Find("Name").GetComponent<UILabel>().text));
             client.Wait(1f);
-            Assert.Equal("匹配中……14秒", client.Text(Prepare + "TeamPrepare/MatchingSign"));
+            // The server's start is 5 s ago on the wall clock, which may tick once more meanwhile.
+            Assert.Contains(client.Text(Prepare + "TeamPrepare/MatchingSign"), new[] { "匹配中……14秒", "匹配中……13秒" });
 
             Assert.True(NGUIInput.Click(Friends(client)[1].Find("Button").gameObject));
             Assert.Equal("U2GS_FinalBattleInvite {\"m_inviteRoleID\":3}", client.Sent(1)[0]);
@@ -103,10 +104,10 @@ public class FinalBattleTests
     {
         using (Client client = Player(35))
         {
-            client.Send("GS2U_FinalBattleMatchAck {\"m_cd\":" + (GameTime.GetCurTime - 19) + "}");
+            client.Send("GS2U_FinalBattleMatchAck {\"m_cd\":" + (GameTime.GetCurTime - 18) + "}");
             client.Wait(1f);
-            Assert.Equal("匹配中……0秒", client.Text(Prepare + "TeamPrepare/MatchingSign"));
-            client.Wait(1f);
+            Assert.Contains(client.Text(Prepare + "TeamPrepare/MatchingSign"), new[] { "匹配中……1秒", "匹配中……0秒" });
+            client.Wait(2f);
             Assert.Null(Client.Open<FinalBattlePreparePanel>());
         }
     }

@@ -63,6 +63,10 @@ namespace Common
             return scene;
         }
 
+        /// <summary>
+        /// The open scene of type T, hidden ones too; else a scene of type T inside an open one (such as MainRight
+        /// in MainPanel).
+        /// </summary>
         public T FindUISceneByType<T>() where T : UIScene
         {
             foreach (UIScene scene in scenes)
@@ -70,6 +74,14 @@ namespace Common
                 if (scene is T)
                 {
                     return (T)scene;
+                }
+            }
+            foreach (UIScene scene in scenes)
+            {
+                T inner = scene.GetComponentInChildren<T>(true);
+                if (inner != null)
+                {
+                    return inner;
                 }
             }
             return null;

@@ -77,6 +77,9 @@ namespace Daily
                 case DailyType.FinalBattle:
                     FinalBattleManager.Instance.FinalBattleMatch();
                     break;
+                case DailyType.Genting:
+                    GentingManager.Instance.JoinImmediately();
+                    break;
                 case DailyType.KillMonsterNian:
                     MonsterNianManager.Instance.RequestEnterNianMap();
                     break;
@@ -108,8 +111,13 @@ namespace Daily
         private void OnNetMessage(GS2U_EnterMap msg)
         {
             FinalBattlepanel.Close();
+            GentingPanel.Close();
             MonsterNianPanel.Close();
-            if (msg.m_mapId == m_NianMapID)
+            if (msg.m_mapId == m_GentingMapID)
+            {
+                GentingPanel.Open();
+            }
+            else if (msg.m_mapId == m_NianMapID)
             {
                 MonsterNianPanel.Open();
             }

@@ -17,5 +17,10 @@ namespace Database
         {
             return ms_table.Get(id);
         }
+
+        public static List<int> GetKeys()
+        {
+            return ms_table.GetKeys();
+        }
     }
 }

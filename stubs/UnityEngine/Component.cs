@@ -31,6 +31,11 @@ namespace UnityEngine
             return m_gameObject.GetComponentInChildren<T>();
         }
 
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            return m_gameObject.GetComponentInChildren<T>(includeInactive);
+        }
+
         internal override void DestroyNow()
         {
             if (m_destroyed || this is Transform)

@@ -90,6 +90,11 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>()
         {
+            return GetComponentInChildren<T>(false);
+        }
+
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
             T found = GetComponent<T>();
             if (found != null)
             {
@@ -97,9 +102,9 @@ namespace UnityEngine
             }
             foreach (Transform child in m_transform.m_children)
             {
-                if (child.gameObject.activeInHierarchy)
+                if (includeInactive || child.gameObject.activeInHierarchy)
                 {
-                    found = child.gameObject.GetComponentInChildren<T>();
+                    found = child.gameObject.GetComponentInChildren<T>(includeInactive);
                     if (found != null)
                     {
                         return found;

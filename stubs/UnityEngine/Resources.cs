@@ -3,7 +3,7 @@
 //
 // Layout format: one node a line, two spaces of indent per level; "name" or "name : Type Type ..."; a trailing
 // "inactive" starts the node inactive; a trailing "text" in quotes sets the node's UILabel text (on a node with an
-// Animation and no UILabel it names the animation's clip). Types are found by simple name in the loaded assemblies.
+// Animation it names the animation's clip instead). Types are found by simple name in the loaded assemblies.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -101,13 +101,13 @@ namespace UnityEngine
                 {
                     UILabel label = go.GetComponent<UILabel>();
                     Animation animation = go.GetComponent<Animation>();
-                    if (label != null)
-                    {
-                        label.text = m.Groups["text"].Value;
-                    }
-                    else if (animation != null)
+                    if (animation != null)
                     {
                         animation.AddClip(new AnimationClip(), m.Groups["text"].Value);
+                    }
+                    else if (label != null)
+                    {
+                        label.text = m.Groups["text"].Value;
                     }
                 }
             }
