@@ -9,9 +9,13 @@ namespace GwScene
 
         public Character displaySelected;
 
+        /// <summary>
+        /// Shows the target on the main panel's target head.
+        /// </summary>
         public void Write_DisplaySelected(Character target)
         {
             displaySelected = target;
+            MainPanel.SetTargetHead(target);
         }
 
         public void Write_ObjectSelected(Character target)
