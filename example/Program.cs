@@ -144,7 +144,8 @@ public static class Program
         text.AppendLine();
         foreach (Transform child in node)
         {
-            if (child.gameObject.activeSelf)
+            // A node scaled to nothing is hidden as surely as an inactive one.
+            if (child.gameObject.activeSelf && child.localScale != Vector3.zero)
             {
                 ShowTree(child, depth + 1, text);
             }

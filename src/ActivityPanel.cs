@@ -12,6 +12,7 @@ public class ActivityPanel : MonoBehaviour
     void Awake()
     {
         Wire("MenuOne/Daily", () => DailyPanel.Open());
+        Wire("MenuTwo/Make", () => ResourceMakePanel.Open());
     }
 
     private void Wire(string path, Action open)

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Goods;
-using Db;
 /// <summary>
 /// Artifact crafting list (sourceType 3): shows at most 6 entries for the player's career, limited
 /// by what the player already owns.

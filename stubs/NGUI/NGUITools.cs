@@ -6,11 +6,10 @@ public static class NGUITools
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
         GameObject go = (GameObject)Object.Instantiate(prefab);
-        Vector3 position = go.transform.localPosition;
-        Vector3 scale = go.transform.localScale;
         go.transform.parent = parent.transform;
-        go.transform.localPosition = position;
-        go.transform.localScale = scale;
+        go.transform.localPosition = Vector3.zero;
+        go.transform.localRotation = Quaternion.identity;
+        go.transform.localScale = Vector3.one;
         go.layer = parent.layer;
         return go;
     }
