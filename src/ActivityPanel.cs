@@ -13,6 +13,7 @@ public class ActivityPanel : MonoBehaviour
     {
         Wire("MenuOne/Daily", () => DailyPanel.Open());
         Wire("MenuTwo/Make", () => ResourceMakePanel.Open());
+        Wire("MenuTwo/Wing", () => WingPanel.Open());
     }
 
     private void Wire(string path, Action open)

@@ -14,6 +14,11 @@ using UniScene;
 /// </summary>
 public class GameMain : MonoBehaviour
 {
+    /// <summary>
+    /// The logic modules, started with the client and ended with it.
+    /// </summary>
+    public static WingPanelLogic wingPanelLogic;
+
     private NetMessageReg m_msgReg;
 
     void Awake()
@@ -38,6 +43,9 @@ public class GameMain : MonoBehaviour
             SinglePanelMgr.Instance, FlowerManager.Instance, FriendsManager.Instance, DailyManager.Instance,
             FinalBattleManager.Instance, GentingManager.Instance, MonsterNianManager.Instance, SceneViewPathInfoReader.Instance,
         };
+        wingPanelLogic = new WingPanelLogic();
+        wingPanelLogic.Initialize();
+        wingPanelLogic.EnterGameCreateMsg();
     }
 
     /// <summary>
@@ -52,10 +60,15 @@ public class GameMain : MonoBehaviour
     void Update()
     {
         Networker.Instance.Dispatch();
+        wingPanelLogic.Tick(Time.deltaTime);
     }
 
     void OnDestroy()
     {
+        wingPanelLogic.QuitGameDestoryMsg();
+        wingPanelLogic.BackToLoginClearData();
+        wingPanelLogic.Uninitialize();
+        wingPanelLogic = null;
         m_msgReg.Dispose();
         MountDatas.release();
         SceneViewPathInfoReader.DestroyInstance();

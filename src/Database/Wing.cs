@@ -13,6 +13,12 @@ namespace Database
 
         public DataTable addProperty;
 
+        public int exp;
+
+        public int cost_money;
+
+        public int feed_item;
+
         private static readonly ConfigTable<int, Wing> ms_table = new ConfigTable<int, Wing>("Wing", row => row.id);
 
         public static Wing Get(int level)
