@@ -14,6 +14,7 @@ public class ActivityPanel : MonoBehaviour
         Wire("MenuOne/Daily", () => DailyPanel.Open());
         Wire("MenuTwo/Make", () => ResourceMakePanel.Open());
         Wire("MenuTwo/Wing", () => WingPanel.Open());
+        Wire("MenuTwo/Feedback", () => FeedbackPanel.Open());
     }
 
     private void Wire(string path, Action open)

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Common;
+using Game.Setting;
 
 /// <summary>
 /// Feedback form: the player picks a type from a popup list and types text, and at most three

@@ -39,7 +39,7 @@ public class GameMain : MonoBehaviour
         // Touching an Instance creates the manager and runs its Initialize, which binds its messages.
         object[] managers =
         {
-            UIManager.Instance, TextManager.Instance, GameSettingData.Instance, BackpackInfoManager.Instance,
+            LogRecorder.Instance, UIManager.Instance, TextManager.Instance, GameSettingData.Instance, BackpackInfoManager.Instance,
             SinglePanelMgr.Instance, FlowerManager.Instance, FriendsManager.Instance, DailyManager.Instance,
             FinalBattleManager.Instance, GentingManager.Instance, MonsterNianManager.Instance, SceneViewPathInfoReader.Instance,
         };
@@ -85,6 +85,7 @@ public class GameMain : MonoBehaviour
         GameSettingData.DestroyInstance();
         TextManager.DestroyInstance();
         UIManager.DestroyInstance();
+        LogRecorder.DestroyInstance();
         LPersistentData.Clear();
         WorldState.activeScene = null;
         Networker.Instance.Disconnect();

@@ -4,8 +4,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.Encodings.Web;
 using System.Text.Json;
 using System.Text.Json.Serialization;
+using System.Text.Unicode;
 using System.Threading;
 using Network.Messages;
 using UnityEngine;
@@ -23,6 +25,7 @@ namespace Network
         {
             IncludeFields = true,
             Converters = { new JsonStringEnumConverter() },
+            Encoder = JavaScriptEncoder.Create(UnicodeRanges.All),
         };
 
         private readonly Dictionary<MessageType, List<NetMessageHandler>> m_handlers = new Dictionary<MessageType, List<NetMessageHandler>>();
