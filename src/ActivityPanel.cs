@@ -15,6 +15,11 @@ public class ActivityPanel : MonoBehaviour
         Wire("MenuTwo/Make", () => ResourceMakePanel.Open());
         Wire("MenuTwo/Wing", () => WingPanel.Open());
         Wire("MenuTwo/Feedback", () => FeedbackPanel.Open());
+        Wire("MenuTwo/Exchange", () =>
+        {
+            FixedEquipExchangeLogic.isClickFor = true;
+            Network.Networker.Instance.SendMessage(new Network.Messages.U2GS_ExchangeUsedTimesList());
+        });
     }
 
     private void Wire(string path, Action open)

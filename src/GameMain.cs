@@ -19,6 +19,8 @@ public class GameMain : MonoBehaviour
     /// </summary>
     public static WingPanelLogic wingPanelLogic;
 
+    public static FixedEquipExchangeLogic fixedEquipExchangeLogic;
+
     private NetMessageReg m_msgReg;
 
     void Awake()
@@ -35,7 +37,9 @@ public class GameMain : MonoBehaviour
             NetMessageReg.Bind<GS2U_LookMountInfo>(msg => MountDatas.datas.OnRecvMessage(msg)),
             NetMessageReg.Bind<GS2U_MountShapeList>(msg => MountDatas.datas.OnRecvMessage(msg)),
             NetMessageReg.Bind<GS2U_NewMountShape>(msg => MountDatas.datas.OnRecvMessage(msg)),
-            NetMessageReg.Bind<MountShapeShift>(msg => MountDatas.datas.OnRecvMessage(msg)));
+            NetMessageReg.Bind<MountShapeShift>(msg => MountDatas.datas.OnRecvMessage(msg)),
+            NetMessageReg.Bind<GS2U_ExchangeUsedTimesList>(msg => fixedEquipExchangeLogic.OnRecv_ExchangeUsedTimesList(msg.m_list)),
+            NetMessageReg.Bind<GS2U_ExchangeResult>(msg => fixedEquipExchangeLogic.OnRecv_ExchangeResult(msg)));
         // Touching an Instance creates the manager and runs its Initialize, which binds its messages.
         object[] managers =
         {
@@ -46,6 +50,8 @@ public class GameMain : MonoBehaviour
         wingPanelLogic = new WingPanelLogic();
         wingPanelLogic.Initialize();
         wingPanelLogic.EnterGameCreateMsg();
+        fixedEquipExchangeLogic = new FixedEquipExchangeLogic();
+        fixedEquipExchangeLogic.EnterToLoginInitData();
     }
 
     /// <summary>
@@ -69,6 +75,8 @@ public class GameMain : MonoBehaviour
         wingPanelLogic.BackToLoginClearData();
         wingPanelLogic.Uninitialize();
         wingPanelLogic = null;
+        fixedEquipExchangeLogic.BackToLoginClearData();
+        fixedEquipExchangeLogic = null;
         m_msgReg.Dispose();
         MountDatas.release();
         SceneViewPathInfoReader.DestroyInstance();

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Database
 {
     /// <summary>
@@ -20,6 +22,11 @@ namespace Database
         public static sourceshop Get(int id)
         {
             return ms_table.Get(id);
+        }
+
+        public static List<int> GetKeys()
+        {
+            return ms_table.GetKeys();
         }
     }
 }

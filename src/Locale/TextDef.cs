@@ -41,6 +41,8 @@ namespace Locale
         Career1 = 900041,
         Career2 = 900042,
         Career3 = 900043,
+        Exchange_Can = 900050,
+        Exchange_Cannot = 900051,
         TextDefText66628 = 66628,
         TextDefText146245 = 146245,
         TextDefText162519 = 162519,
