@@ -131,6 +131,10 @@ namespace Common
                 {
                     Hide(scene);
                 }
+                else
+                {
+                    scene.gameObject.SetActive(true);
+                }
             }
         }
 
