@@ -127,9 +127,10 @@ namespace Network
             string line;
             while (m_received.TryDequeue(out line))
             {
-                object msg = Parse(line);
+                MessageType type;
+                object msg = Parse(line, out type);
                 List<NetMessageHandler> handlers;
-                if (msg == null || !m_handlers.TryGetValue((MessageType)Enum.Parse(typeof(MessageType), msg.GetType().Name), out handlers))
+                if (msg == null || !m_handlers.TryGetValue(type, out handlers))
                 {
                     continue;
                 }
@@ -167,14 +168,13 @@ namespace Network
             }
         }
 
-        private static object Parse(string line)
+        private static object Parse(string line, out MessageType known)
         {
             int space = line.IndexOf(' ');
             string name = space < 0 ? line : line.Substring(0, space);
             string json = space < 0 ? "{}" : line.Substring(space + 1);
             Type type = typeof(MessageType).Assembly.GetType("Network.Messages." + name);
-            MessageType known;
-            if (type == null || !Enum.TryParse(name, out known))
+            if (!Enum.TryParse(name, out known) || type == null)
             {
                 Debug.LogWarning("Networker: unknown message " + name);
                 return null;
