@@ -7,14 +7,11 @@ namespace GwScene
     {
         public ulong curSelectedCode;
 
-        public Character displaySelected;
-
         /// <summary>
         /// Shows the target on the main panel's target head.
         /// </summary>
         public void Write_DisplaySelected(Character target)
         {
-            displaySelected = target;
             MainPanel.SetTargetHead(target);
         }
 
