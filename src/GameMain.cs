@@ -39,7 +39,8 @@ public class GameMain : MonoBehaviour
             NetMessageReg.Bind<GS2U_NewMountShape>(msg => MountDatas.datas.OnRecvMessage(msg)),
             NetMessageReg.Bind<MountShapeShift>(msg => MountDatas.datas.OnRecvMessage(msg)),
             NetMessageReg.Bind<GS2U_ExchangeUsedTimesList>(msg => fixedEquipExchangeLogic.OnRecv_ExchangeUsedTimesList(msg.m_list)),
-            NetMessageReg.Bind<GS2U_ExchangeResult>(msg => fixedEquipExchangeLogic.OnRecv_ExchangeResult(msg)));
+            NetMessageReg.Bind<GS2U_ExchangeResult>(msg => fixedEquipExchangeLogic.OnRecv_ExchangeResult(msg)),
+            NetMessageReg.Bind<GS2U_WingExpChange>(msg => wingPanelLogic.WingExpChangeShow(msg.m_num)));
         // Touching an Instance creates the manager and runs its Initialize, which binds its messages.
         object[] managers =
         {

@@ -35,7 +35,7 @@ public class WingTests
             Assert.Equal("x", client.Text("WingPanel/Level"));
 
             client.Send("GS2U_AddNormalItemToBag {\"m_item\":{\"m_uid\":9,\"m_id\":4305,\"m_count\":8}}");
-            GameMain.wingPanelLogic.WingExpChangeShow(5);
+            client.Send("GS2U_WingExpChange {\"m_num\":5}");
             Assert.Equal("8", client.Text("WingPanel/ItemNum"));
             Assert.Equal("+5", client.Text("WingPanel/ExpChange"));
             client.Wait(1.6f);
@@ -43,7 +43,7 @@ public class WingTests
 
             client.Click("WingPanel/Close");
             client.Send("GS2U_RoleProp {\"m_type\":\"WingLevel\",\"m_value\":3}", "GS2U_RoleProp {\"m_type\":\"Gold\",\"m_value\":1}");
-            GameMain.wingPanelLogic.WingExpChangeShow(5);
+            client.Send("GS2U_WingExpChange {\"m_num\":5}");
             Assert.Equal(3, GameMain.wingPanelLogic.nowLevel);
         }
     }

@@ -45,6 +45,7 @@ namespace Network.Messages
         GS2U_SingleUseItem,
         GS2U_TaskAccept,
         GS2U_TaskComplete,
+        GS2U_WingExpChange,
         GS2U_WingStarRise,
         MountShapeShift,
         U2GS_CrosGentingApply,
