@@ -427,6 +427,7 @@ public class MainRight : UIScene
         Game.Sig.property.slot_AttributeChange_int += OnAttributeChangeInt;
         Game.Sig.mission.slot_AddNewCompleteTask += OnUpdateTask;
         Game.Sig.mission.slot_AddNewAcceptTask += OnUpdateTask;
+        UpdateHangupEnable();
 	}
 
     public void  Destroy()

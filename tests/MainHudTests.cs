@@ -138,6 +138,7 @@ public class MainHudTests
         using (Client client = new Client(false))
         {
             client.server.Send("GS2U_ReceiveFlower {\"m_name\":\"阿明\",\"m_num\":9,\"m_offline\":true}");
+            client.server.Send("GS2U_ReceiveFlower {\"m_name\":\"早到\",\"m_num\":1}");
             System.Threading.Thread.Sleep(300);
             client.Wait(9.8f);
             Assert.True(FlowerManager.Instance.ReciveOthersFlower);
@@ -146,6 +147,10 @@ public class MainHudTests
             Assert.Equal("你离线期间收到了好友赠送的鲜花", client.Find("AcceptFlowerTipPanel/Text").GetComponent<UILabel>().text);
             Assert.False(FlowerManager.Instance.ReciveOthersFlower);
             Assert.Equal(1, Effects(client));
+            NGUIInput.Click(client.Find("AcceptFlowerTipPanel/Close"));
+            client.Send("GS2U_ReceiveFlower {\"m_name\":\"后到\",\"m_num\":1}");
+            client.Wait(2.1f);
+            Assert.Equal("后到送给你1朵鲜花", client.Text("AcceptFlowerTipPanel/Text"));
         }
     }
 
@@ -167,6 +172,13 @@ public class MainHudTests
             Assert.True(((PlayerController)LPersistentData.localPlayer.actionCmdController).blackboard.autoAttack);
             Assert.False(button.transform.Find("Label").gameObject.activeSelf);
             Assert.True(button.transform.Find("UnLabel").gameObject.activeSelf);
+        }
+        using (Client client = new Client(false))
+        {
+            client.server.Send("GS2U_RoleProp {\"m_type\":\"Level\",\"m_value\":12}");
+            System.Threading.Thread.Sleep(300);
+            client.Wait(Client.Frame);
+            Assert.True(client.Find("MainPanel/Right/Skill_6/Button").activeSelf);
         }
     }
 
