@@ -73,9 +73,14 @@ public class MonsterNianTests
 
             client.Send("GS2U_AddNormalItemToBag {\"m_item\":{\"m_uid\":502,\"m_id\":6003,\"m_count\":4}}");
             Assert.Equal("4", client.Text(Bar + "Item3/Num"));
+            client.Send("GS2U_CharacterDisappear {\"m_code\":900}");
+            Assert.Equal(901ul, LPersistentData.backboard.curSelectedCode);
+            Assert.Equal("小年兽", client.Text("MainPanel/TopLeft/OtherHeadOffset/Name"));
             MonsterNianManager.Instance.HasSelectMonster = true;
             client.Send("GS2U_CharacterDisappear {\"m_code\":901}");
             Assert.False(MonsterNianManager.Instance.HasSelectMonster);
+            Assert.Equal(0ul, LPersistentData.backboard.curSelectedCode);
+            Assert.False(client.Find("MainPanel/TopLeft/OtherHeadOffset/Name").activeSelf);
         }
     }
 

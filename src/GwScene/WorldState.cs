@@ -31,6 +31,11 @@ namespace GwScene
         {
             if (activeScene != null && activeScene.characters.Remove(msg.m_code))
             {
+                if (LPersistentData.backboard.curSelectedCode == msg.m_code)
+                {
+                    LPersistentData.backboard.Write_ObjectSelected(null);
+                    LPersistentData.backboard.Write_DisplaySelected(null);
+                }
                 Game.Sig.scene.emit_Disapear(msg.m_code);
             }
         }
