@@ -24,8 +24,13 @@ public class GentingAllRewordPanel : UIScene
         UIEventListener.Get(transform.Find("ButtonClose").gameObject).onClick = go => Close();
         GameObject template = transform.Find("Reword").gameObject;
         Transform list = transform.Find("List");
+        // Id 1 means no reward.
         foreach (int id in Database.GentingReward.GetKeys())
         {
+            if (id <= 1)
+            {
+                continue;
+            }
             GameObject row = NGUITools.AddChild(list.gameObject, template);
             row.name = id.ToString();
             row.SetActive(true);

@@ -47,10 +47,14 @@ public class GentingTests
             Assert.True(client.Click("DailyPanel/List/Genting/NowIn"));
             client.Send("GS2U_CrosGentingOpen {}");
             Assert.Null(Client.Open<GentingTipPanel>());
-            Assert.Equal(new[] { "U2GS_CrosGentingApply {}", "U2GS_CrosGentingCancelApply {}", "U2GS_CrosGentingJoin {}", "U2GS_CrosGentingJoin {}" },
-                client.Sent(4));
+            Assert.True(client.Click("DailyPanel/List/Genting/NowIn"));
+            Assert.Equal(new[] { "U2GS_CrosGentingApply {}", "U2GS_CrosGentingCancelApply {}", "U2GS_CrosGentingJoin {}", "U2GS_CrosGentingJoin {}",
+                "U2GS_CrosGentingJoin {}" }, client.Sent(5));
             client.Send("GS2U_EnterMap {\"m_mapId\":4001}");
             Assert.Null(Client.Open<MatchPanel>());
+            client.Send("GS2U_EnterMap {\"m_mapId\":1001}", "GS2U_CrosGentingOpen {}");
+            Assert.NotNull(Client.Open<GentingTipPanel>());
+            Assert.Equal(5, client.server.Received.Length);
         }
     }
 
@@ -185,10 +189,14 @@ public class GentingTests
             Assert.Equal("我的排名：4", client.Text("GentingRankPanel/Anchor/Content/Info/Value"));
 
             Assert.True(client.Click(Hud + "TopLeft/Offset/AllReowrd"));
-            Assert.Equal(4, client.Find("GentingAllRewordPanel/List").transform.childCount);
+            Assert.Equal(3, client.Find("GentingAllRewordPanel/List").transform.childCount);
             Assert.True(client.Find("GentingAllRewordPanel/List/3/Got").activeSelf);
             Assert.False(client.Find("GentingAllRewordPanel/List/2/Got").activeSelf);
             Assert.Equal("2", client.Text("GentingAllRewordPanel/List/2/Item0/Num"));
+            client.Click("GentingAllRewordPanel/ButtonClose");
+            client.Send("GS2U_EnterMap {\"m_mapId\":1001}", "GS2U_EnterMap {\"m_mapId\":4001}");
+            client.Click(Hud + "TopLeft/Offset/AllReowrd");
+            Assert.False(client.Find("GentingAllRewordPanel/List/3/Got").activeSelf);
         }
     }
 
