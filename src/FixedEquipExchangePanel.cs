@@ -25,7 +25,7 @@ public class FixedEquipExchangePanel : UIScene
     }
 
     /// <summary>
-    /// Refreshes the row of the item: exchangeable or not, and the exhausted count of its group.
+    /// Refreshes the row of the item, exchangeable or not, and the exhausted count of its group on every row of the group.
     /// </summary>
     public void UpdateExchanged(int id)
     {
@@ -37,6 +37,13 @@ public class FixedEquipExchangePanel : UIScene
         }
         FixedEquipExchangeLogic logic = GameMain.fixedEquipExchangeLogic;
         row.Find("State").GetComponent<UILabel>().text = TextManager.GetText_S(logic.EquipHaveExChangeTimes(id) ? TextDef.Exchange_Can : TextDef.Exchange_Cannot);
-        row.Find("Group").GetComponent<UILabel>().text = logic.GetGroupExChangeNum(shop.groupid, shop.Sub_Groupid).ToString();
+        foreach (Transform other in transform.Find("List"))
+        {
+            Database.sourceshop otherShop = Database.sourceshop.Get(int.Parse(other.name));
+            if (otherShop.groupid == shop.groupid && otherShop.Sub_Groupid == shop.Sub_Groupid)
+            {
+                other.Find("Group").GetComponent<UILabel>().text = logic.GetGroupExChangeNum(shop.groupid, shop.Sub_Groupid).ToString();
+            }
+        }
     }
 }

@@ -58,6 +58,8 @@ public class ExchangeTests
             client.Send("GS2U_ExchangeResult {\"m_id\":5103,\"m_itemCount\":2}");
             Assert.Equal(2, GameMain.fixedEquipExchangeLogic.GetRemainTimes(5103).roleRemainTimes);
             Assert.Equal("可兑换", client.Text(Rows + "5103/State"));
+            client.Send("GS2U_ExchangeResult {\"m_id\":5101,\"m_itemCount\":0}");
+            Assert.Equal(new[] { "1", "1" }, new[] { client.Text(Rows + "5101/Group"), client.Text(Rows + "5102/Group") });
         }
     }
 }
