@@ -184,10 +184,9 @@ public class FinalBattleTests
             Assert.Equal("神兵宝箱", client.Text(Auction + "item/Name"));
             Assert.Equal("money_Diamond", client.Find(Auction + "auctionPrice/Icon").GetComponent<UISprite>().spriteName);
             Assert.False(client.Click(Auction + "addBtn/down"));
-            for (int i = 0; i < 5; i++)
-            {
-                NGUIInput.Press(client.Find(Auction + "addBtn/up"), false);
-            }
+            NGUIInput.Press(client.Find(Auction + "addBtn/up"), true);
+            client.Wait(1f);
+            Assert.True(NGUIInput.Press(client.Find(Auction + "addBtn/up"), false));
             Assert.Equal("50", client.Text(Auction + "addPrice/price"));
             Assert.False(NGUIInput.Press(client.Find(Auction + "addBtn/up"), true));
             NGUIInput.Press(client.Find(Auction + "addBtn/down"), true);
@@ -197,7 +196,7 @@ public class FinalBattleTests
             NGUIInput.Press(client.Find(Auction + "addBtn/up"), false);
             Assert.True(client.Click(Auction + "auctionBtn"));
             Assert.Equal("U2GS_FinalBattleAuc {\"m_price\":20}", client.Sent(1)[0]);
-            Assert.Equal("18.9s", client.Text(Auction + "countDown/time"));
+            Assert.Equal("17.9s", client.Text(Auction + "countDown/time"));
 
             client.Send("GS2U_FinalBattleAuctUpdate {\"m_price\":120,\"m_roleID\":77,\"m_name\":\"阿明\"}");
             Assert.Equal("120", client.Text(Auction + "auctionPrice/price"));
