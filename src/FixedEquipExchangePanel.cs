@@ -37,12 +37,13 @@ public class FixedEquipExchangePanel : UIScene
         }
         FixedEquipExchangeLogic logic = GameMain.fixedEquipExchangeLogic;
         row.Find("State").GetComponent<UILabel>().text = TextManager.GetText_S(logic.EquipHaveExChangeTimes(id) ? TextDef.Exchange_Can : TextDef.Exchange_Cannot);
+        string groupNum = logic.GetGroupExChangeNum(shop.groupid, shop.Sub_Groupid).ToString();
         foreach (Transform other in transform.Find("List"))
         {
             Database.sourceshop otherShop = Database.sourceshop.Get(int.Parse(other.name));
             if (otherShop.groupid == shop.groupid && otherShop.Sub_Groupid == shop.Sub_Groupid)
             {
-                other.Find("Group").GetComponent<UILabel>().text = logic.GetGroupExChangeNum(shop.groupid, shop.Sub_Groupid).ToString();
+                other.Find("Group").GetComponent<UILabel>().text = groupNum;
             }
         }
     }
