@@ -378,12 +378,12 @@ public class FinalBattleAuctionPanel : Common.UIScene
         TweenScale ts = go.GetComponent<TweenScale>();
         if (ts != null)
         {
-            // Scale up, then play it in reverse. A second handler set at that point left-aligns
-            // the label when the reverse play ends.
+            // Scale up, then play it in reverse. A second handler set at that point replaces the
+            // first and left-aligns the label when the reverse play ends.
             EventDelegate.Add(ts.onFinished, delegate()
             {
                 ts.PlayReverse();
-                EventDelegate.Add(ts.onFinished, () => { label.pivot = UIWidget.Pivot.Left;});
+                EventDelegate.Set(ts.onFinished, () => { label.pivot = UIWidget.Pivot.Left;});
             });
 
             ts.enabled = true;

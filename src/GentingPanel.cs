@@ -615,10 +615,9 @@ public class GentingPanel : UIScene
     /// </summary>
     void ShowEndLabel()
     {
-        if (m_showEnd > 0)
+        if (--m_showEnd > 0)
         {
             m_endLabel.text = string.Format(TextManager.GetText_S((TextDef)319901), m_showEnd);
-            m_showEnd--;
         }
         else
         {
@@ -659,7 +658,7 @@ public class GentingPanel : UIScene
     }
 
     /// <summary>
-    /// While fast-forwarding, adds 2 seconds per frame until the target is reached. Only then does
+    /// While fast-forwarding, adds 2 seconds per frame up to the target. Only then does
     /// it resume the one-second tick and clear the flag.
     /// </summary>
     void Update()
@@ -668,7 +667,7 @@ public class GentingPanel : UIScene
         {
             if (m_survivalTime < m_targetSurvivalTime)
             {
-                m_survivalTime += 2;
+                m_survivalTime = System.Math.Min(m_survivalTime + 2, m_targetSurvivalTime);
                 UpdateSurvivalTime();
             }
             else

@@ -84,7 +84,7 @@ public class GentingRewordPanel : MonoBehaviour
             UIResourPath.SetAllIcon(ResourceType.Public, item.Find("Que").GetComponent<UISprite>(), "Gridbak_" + itemdb.quality);
             item.Find("Num").GetComponent<UILabel>().text = gentRew.Reword[k].ToString();
             UIEventListener linster = item.transform.Find("Icon").GetComponent<UIEventListener>();
-            linster.onClick += OnClick;
+            linster.onClick = OnClick;
             linster.parameter = itemdb.id;
             i++;
         }

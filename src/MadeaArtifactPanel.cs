@@ -34,11 +34,11 @@ public class MadeaArtifactPanel : MakeResTemp
             {
                 var dbId = _itemTinkerKeyArray[i];
                 var data = Database.ItemTinker.Get(dbId);
-                // First pass: records which artifact ids of this career are already in equipment.
-                // m_haveGet is sorted so its last element is the highest owned id.
+                // First pass: IsShow records which artifact ids of this career are already in the
+                // bag or equipment. m_haveGet is sorted so its last element is the highest owned id.
                 if (data != null && ItemCheck.CheckEquipCareer(data.Occupation) && data.sourceType == 3)
                 {
-                    IsGet((uint)data.itemid);
+                    IsShow((uint)data.itemid);
                 }
                 m_haveGet.Sort();
             }
@@ -54,13 +54,12 @@ public class MadeaArtifactPanel : MakeResTemp
                 if (data != null && ItemCheck.CheckEquipCareer(data.Occupation) && data.sourceType == 3)
                 {
                     // An entry is eligible if it is not owned, or if it is at the career's max
-                    // level. IsShow also adds owned ids to m_haveGet as a side effect, after the
-                    // sort.
+                    // level.
                     if (IsShow((uint)data.itemid) || IsMaxLevelAndShow((uint)data.itemid, data.ordernum, data.Occupation))
                     {
-                        // Stops the whole method, so ResetPosition is skipped once 6 rows exist.
+                        // Stops the list once 6 rows exist.
                         if (m_flagNum >= 6)
-                            return;
+                            break;
                         if(m_haveGet.Count>0)
                         {
                             // Only ids at or above the highest owned id are listed. For example,

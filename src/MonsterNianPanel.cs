@@ -123,7 +123,9 @@ public class MonsterNianPanel : UIScene
     /// </summary>
     private void UnselectMonster(ulong code)
     {
-        MonsterNianManager.Instance.HasSelectMonster = false;
+        // The selected monster's disappearing has emptied the selection; another's leaves it.
+        if (LPersistentData.backboard.curSelectedCode == 0)
+            MonsterNianManager.Instance.HasSelectMonster = false;
     }
 
     private void InitData()

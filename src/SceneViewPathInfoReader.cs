@@ -342,9 +342,10 @@ public class SceneViewPathInfoReader:Singleton<SceneViewPathInfoReader>
         // A path without nodes is rejected and no object is instantiated.
         if (null != tempiTweenPathEXData && tempiTweenPathEXData.nodes.Count > 0)
         {
-            bResult = true;
+            initediTweenPathEX = null;
             tempiTweenPathEXData.curveName = iTweenPathEXName;
             InitPrefab(tempiTweenPathEXData, ref initediTweenPathEX);
+            bResult = null != initediTweenPathEX;
         }
 
         return bResult;

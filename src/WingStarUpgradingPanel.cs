@@ -81,7 +81,7 @@ public class WingStarUpgradingPanel : MonoBehaviour
         if (wing != null)
         {
             // The same model already loaded only restarts its animation instead of reloading.
-            if (m_wingModelIndex != 0 && m_wingModelIndex == wing.model)
+            if (m_wingModelIndex != 0 && m_wingModelIndex == wing.model && m_wingModel != null)
             {
                 Animation animation = m_wingModel.GetComponent<Animation>();
                 if (animation != null && animation.GetClip(m_wingModelAniName) != null)

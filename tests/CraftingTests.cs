@@ -75,7 +75,8 @@ public class CraftingTests
             Assert.StartsWith("301 轩辕剑·1阶 0", Rows(client, "Artifacts")[0]);
         }
         using (Client client = Crafter("GS2U_AddEquipToBag {\"m_equip\":{\"m_uid\":3,\"m_id\":8103}}",
-            "GS2U_AddEquipToBag {\"m_equip\":{\"m_uid\":4,\"m_id\":8105}}"))
+            "GS2U_AddEquipToBag {\"m_equip\":{\"m_uid\":4,\"m_id\":8105}}",
+            "GS2U_AddNormalItemToBag {\"m_item\":{\"m_uid\":5,\"m_id\":8101,\"m_count\":1}}"))
         {
             client.Click("ResourceMakePanel/Tabs/Artifacts");
             client.Wait(Client.Frame);

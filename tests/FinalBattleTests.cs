@@ -205,8 +205,13 @@ public class FinalBattleTests
             Assert.False(client.Click(Auction + "auctionBtn"));
             client.Send("GS2U_FinalBattleAuctUpdate {\"m_price\":140,\"m_roleID\":12,\"m_name\":\"张三\"}");
             Assert.True(client.Click(Auction + "auctionBtn"));
+            Assert.True(client.Click(Auction + "DropDownButton/Btn"));
             client.Wait(10f);
             Assert.InRange(client.Find(Auction + "countDown/process").GetComponent<UISprite>().fillAmount, 0.45f, 0.55f);
+            TweenScale pulse = client.Find(Auction + "DropDownBg/SceneList/tmp(Clone)").GetComponent<TweenScale>();
+            Assert.False(pulse.enabled);
+            Assert.Single(pulse.onFinished);
+            Assert.Equal(UIWidget.Pivot.Left, client.Find(Auction + "DropDownBg/SceneList/tmp(Clone)/label").GetComponent<UILabel>().pivot);
             client.Wait(10.1f);
             Assert.Null(Client.Open<FinalBattleAuctionPanel>());
 

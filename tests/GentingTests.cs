@@ -145,7 +145,7 @@ public class GentingTests
             Assert.Equal("怪物已全部消灭，" + wave.text.TrimEnd('秒') + "秒内结算", Prompt(client));
             int target = int.Parse(survived.Substring(3)) + int.Parse(wave.text.TrimEnd('秒'));
             client.Wait(0.2f);
-            Assert.InRange(int.Parse(client.Text(Hud + "TopLeft/Offset/LifeTime/Time").Substring(3)), target, target + 1);
+            Assert.Equal(target, int.Parse(client.Text(Hud + "TopLeft/Offset/LifeTime/Time").Substring(3)));
 
             client.Send("GS2U_PlayerRevive {}");
             Assert.Equal("你已复活", Prompt(client));
@@ -210,9 +210,9 @@ public class GentingTests
                 "{\"m_rankID\":5,\"m_name\":\"阿明\",\"m_killMonster\":3,\"m_surviveTime\":61}]}");
             Assert.True(client.Find(Hud + "FullScreenCollider").activeSelf);
             Assert.Equal("5秒后结算", client.Text(Hud + "TopCenter/EndLabel"));
-            client.Wait(5f);
+            client.Wait(4.9f);
             Assert.Null(Client.Open<GentingResultPanel>());
-            client.Wait(1.1f);
+            client.Wait(0.2f);
             Assert.False(client.Find(Hud + "FullScreenCollider").activeSelf);
             Transform grid = client.Find("GentingResultPanel/Anchor/GentingRank/List/Grid").transform;
             Assert.Equal("5", grid.GetChild(0).Find("0").GetComponent<UILabel>().text);

@@ -92,5 +92,16 @@ public class WingTests
             Assert.Equal("已达到最高星级", client.Text("PromptPanel/Text"));
             Assert.Equal(3, client.server.Received.Length);
         }
+        Database.Wing wing = Database.Wing.Get(2);
+        wing.model = 9;
+        using (Client client = Winged())
+        {
+            WingPanel.Open();
+            client.Find(Star.TrimEnd('/')).SetActive(false);
+            client.Send("GS2U_RoleProp {\"m_type\":\"PriProp_WingStarExp\",\"m_value\":650}");
+            client.Find(Star.TrimEnd('/')).SetActive(true);
+            wing.model = 2;
+            Assert.Equal("MAX", client.Text(Star + "ExpProgressBar/Text"));
+        }
     }
 }

@@ -19,6 +19,13 @@ public class EventDelegate
         return del;
     }
 
+    /// <summary>Replaces the list's delegates with the callback.</summary>
+    public static EventDelegate Set(List<EventDelegate> list, Callback callback)
+    {
+        list.Clear();
+        return Add(list, callback);
+    }
+
     /// <summary>Runs the delegates in the list as it stands; those added meanwhile run next time.</summary>
     public static void Execute(List<EventDelegate> list)
     {
