@@ -34,11 +34,11 @@ public class MadeaArtifactPanel : MakeResTemp
             {
                 var dbId = _itemTinkerKeyArray[i];
                 var data = Database.ItemTinker.Get(dbId);
-                // First pass: IsShow records which artifact ids of this career are already in the
-                // bag or equipment. m_haveGet is sorted so its last element is the highest owned id.
+                // First pass: records which artifact ids of this career are already in the bag or
+                // equipment. m_haveGet is sorted so its last element is the highest owned id.
                 if (data != null && ItemCheck.CheckEquipCareer(data.Occupation) && data.sourceType == 3)
                 {
-                    IsShow((uint)data.itemid);
+                    IsGet((uint)data.itemid);
                 }
                 m_haveGet.Sort();
             }
@@ -136,10 +136,11 @@ public class MadeaArtifactPanel : MakeResTemp
         return false;
     }
     /// <summary>
-    /// Adds the id once if it appears in equipment. m_haveGet holds no duplicates.
+    /// Adds the id once if it appears in the bag or equipment. m_haveGet holds no duplicates.
     /// </summary>
     void IsGet(uint id)
     {
+        IsInItem(id);
         for (int i = 0; i < m_equipList.Count; i++)
         {
             if (id == m_equipList[i].m_id && !m_haveGet.Contains(id))
