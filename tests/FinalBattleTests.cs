@@ -196,6 +196,8 @@ public class FinalBattleTests
             NGUIInput.Press(client.Find(Auction + "addBtn/up"), false);
             Assert.True(client.Click(Auction + "auctionBtn"));
             Assert.Equal("U2GS_FinalBattleAuc {\"m_price\":20}", client.Sent(1)[0]);
+            // A frame past the 2 s since the start, so the tick due at 2 s has surely run.
+            client.Wait(Client.Frame);
             Assert.Equal("17.9s", client.Text(Auction + "countDown/time"));
 
             client.Send("GS2U_FinalBattleAuctUpdate {\"m_price\":120,\"m_roleID\":77,\"m_name\":\"阿明\"}");
