@@ -335,7 +335,7 @@ public class FinalBattleAuctionPanel : Common.UIScene
         SetUiClickStatus();
 
         m_nameLabel.text = string.Format(Locale.TextManager.GetText_S(TextDef.FinalBattle_auctionWhose), info.m_name);
-        CreatInfo(info.m_name,info.m_price);
+        CreateInfo(info.m_name,info.m_price);
     }
 
     private void SetUiClickStatus()
@@ -348,7 +348,7 @@ public class FinalBattleAuctionPanel : Common.UIScene
         btnColor.pressed = isLocal ? m_canNotClickColor : m_pressedColor;
     }
 
-    private void CreatInfo(string name, uint price)
+    private void CreateInfo(string name, uint price)
     {
         GameObject go = (GameObject)Instantiate(m_labelTmp);
         go.SetActive(true);

@@ -17,10 +17,10 @@ public class FinalBattleAuctionResultPanel : Common.UIScene
         private UILabel m_playerName;
         private UILabel m_price;
         private UILabel m_tallage;
-        private UILabel m_earnging;
+        private UILabel m_earning;
         private UILabel m_num;
 
-        private UISprite m_earngingIcon;
+        private UISprite m_earningIcon;
         private UISprite m_priceIcon;
 
         private GameObject m_item;
@@ -38,9 +38,9 @@ public class FinalBattleAuctionResultPanel : Common.UIScene
             m_playerName = trans.Find("PlayerName").GetComponent<UILabel>();
             m_price = trans.Find("Price").GetComponent<UILabel>();
             m_tallage = trans.Find("Tallage").GetComponent<UILabel>();
-            m_earnging = trans.Find("Earnings").GetComponent<UILabel>();
+            m_earning = trans.Find("Earnings").GetComponent<UILabel>();
             m_num = trans.Find("Item/Num").GetComponent<UILabel>();
-            m_earngingIcon = trans.Find("incomeIcon").GetComponent<UISprite>();
+            m_earningIcon = trans.Find("incomeIcon").GetComponent<UISprite>();
             m_priceIcon = trans.Find("priceIcon").GetComponent<UISprite>();
             m_item = trans.Find("Item").gameObject;
 
@@ -69,7 +69,7 @@ public class FinalBattleAuctionResultPanel : Common.UIScene
             m_monsterName.text = Monster.Get((int)msg.m_monsterID).Name;
             m_playerName.text = msg.m_name;
             m_price.text = msg.m_price.ToString();
-            m_earnging.text = msg.m_benefit.ToString();
+            m_earning.text = msg.m_benefit.ToString();
             m_tallage.text = msg.m_dedu.ToString();
             m_num.text = "x" + msg.m_itemNum;
 
@@ -90,9 +90,9 @@ public class FinalBattleAuctionResultPanel : Common.UIScene
                 m_binDiaNum = msg.m_benefit;
             }
 
-            UIResourPath.SetMoneyIcon(wealthType, m_earngingIcon);
+            UIResourPath.SetMoneyIcon(wealthType, m_earningIcon);
             UIResourPath.SetMoneyIcon(wealthType, m_priceIcon);
-            m_earngingIcon.MakePixelPerfect();
+            m_earningIcon.MakePixelPerfect();
             m_priceIcon.MakePixelPerfect();
         }
 

@@ -77,7 +77,7 @@ public class FinalBattleManager : Singleton<FinalBattleManager>
     public override void Initialize()
     {
         m_msgReg = new NetMessageReg(
-            NetMessageReg.Bind<GS2U_FinalBattleMatchAck>(OnNetMessgae),
+            NetMessageReg.Bind<GS2U_FinalBattleMatchAck>(OnNetMessage),
             NetMessageReg.Bind<GS2U_FinalBattleInvite>(OnNetMessage),
             NetMessageReg.Bind<GS2U_FinalBattleStart>(OnNetMessage),
             NetMessageReg.Bind<GS2U_FinalBattleMapCD>(OnNetMessage),
@@ -99,7 +99,7 @@ public class FinalBattleManager : Singleton<FinalBattleManager>
         }
     }
 
-    private void OnNetMessgae(GS2U_FinalBattleMatchAck msg)
+    private void OnNetMessage(GS2U_FinalBattleMatchAck msg)
     {
         if (msg!=null)
         {
@@ -249,11 +249,11 @@ public class FinalBattleManager : Singleton<FinalBattleManager>
         // Flag 0 plays g_16; every other value plays g_15.
         if (msg.m_flag == FLAG_ZERO)
         {
-            Singleton<UniScene.VFXManager>.Instance.PlayAt("ui/g_16", new Vector3(0f, 0f), UniScene.LayerUtils.UITop);
+            Singleton<UniScene.VFXManager>.Instance.PlayAt("ui/g_16", Vector3.zero, UniScene.LayerUtils.UITop);
         }
         else
         {
-            Singleton<UniScene.VFXManager>.Instance.PlayAt("ui/g_15", new Vector3(0f, 0f), UniScene.LayerUtils.UITop);
+            Singleton<UniScene.VFXManager>.Instance.PlayAt("ui/g_15", Vector3.zero, UniScene.LayerUtils.UITop);
         }
         m_isEnd = true;
         // Unknown flags fall back to 0, which ShowTipPanel treats as a loss that returns to town.
@@ -279,7 +279,7 @@ public class FinalBattleManager : Singleton<FinalBattleManager>
     /// <summary>
     /// 取消匹配
     /// </summary>
-    public void CanMatch()
+    public void CancelMatch()
     {
         U2GS_FinalBattleMatchCancel msg = new U2GS_FinalBattleMatchCancel();
 
@@ -337,7 +337,7 @@ public class FinalBattleManager : Singleton<FinalBattleManager>
     private void CancelEnterMapCallBack()
     {
         // Only cancels matching on the server; no panel is closed here.
-        CanMatch();
+        CancelMatch();
     }
 
     //客户端本地退出地图

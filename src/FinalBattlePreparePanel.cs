@@ -26,7 +26,7 @@ public class FinalBattlePreparePanel : UIScene
 
     //好友最低等级（读表）
     private int m_minFriendLv = 0;
-    private List<FriendItemInfo> m_allFirendInfo = new List<FriendItemInfo>();
+    private List<FriendItemInfo> m_allFriendInfo = new List<FriendItemInfo>();
     private List<TeamItemInfo> m_allTeamInfo = new List<TeamItemInfo>();
 
     /// <summary>
@@ -34,8 +34,8 @@ public class FinalBattlePreparePanel : UIScene
     /// </summary>
     private Dictionary<ulong, TeamItemInfo> m_teamInfoDict = new Dictionary<ulong, TeamItemInfo>();
 
-    private GameObject m_friendPrafab;
-    private GameObject m_firendParent;
+    private GameObject m_friendPrefab;
+    private GameObject m_friendParent;
 
     private UILabel m_countDown;
     /// <summary>
@@ -88,10 +88,10 @@ public class FinalBattlePreparePanel : UIScene
 
         Transform anchor = base.transform.FindChild("Anchor");
 
-        m_firendParent = anchor.Find("Friends/List").gameObject;
-        m_friendPrafab = m_firendParent.transform.Find("FriendItem").gameObject;
+        m_friendParent = anchor.Find("Friends/List").gameObject;
+        m_friendPrefab = m_friendParent.transform.Find("FriendItem").gameObject;
         // Template only; each clone is activated after instantiation.
-        m_friendPrafab.SetActive(false);
+        m_friendPrefab.SetActive(false);
 
         m_countDown = anchor.Find("TeamPrepare/MatchingSign").GetComponent<UILabel>();
 
@@ -302,17 +302,17 @@ public class FinalBattlePreparePanel : UIScene
     {
         if (friendInfo != null)
         {
-            GameObject friendObj = GameObject.Instantiate(m_friendPrafab) as GameObject;
+            GameObject friendObj = GameObject.Instantiate(m_friendPrefab) as GameObject;
 
             friendObj.SetActive(true);
-            friendObj.transform.parent = m_firendParent.transform;
+            friendObj.transform.parent = m_friendParent.transform;
             // Temporary position; SortFriendItem relays every item afterwards.
-            friendObj.transform.localPosition = new Vector3(0f, 210 * m_allFirendInfo.Count, 0f);
+            friendObj.transform.localPosition = new Vector3(0f, 210 * m_allFriendInfo.Count, 0f);
             friendObj.transform.localScale = Vector3.one;
 
             FriendItemInfo singleFriendInfo = new FriendItemInfo(friendObj.transform, friendInfo);
 
-            m_allFirendInfo.Add(singleFriendInfo);
+            m_allFriendInfo.Add(singleFriendInfo);
         }
     }
 
@@ -322,7 +322,7 @@ public class FinalBattlePreparePanel : UIScene
     /// <param name="friendInfo"></param>
     private void AddFriendItem(FriendInfo friendInfo)
     {
-        SetFriendItemInfo(friendInfo, m_allFirendInfo.Count);
+        SetFriendItemInfo(friendInfo, m_allFriendInfo.Count);
         SortFriendItem();
     }
 
@@ -332,7 +332,7 @@ public class FinalBattlePreparePanel : UIScene
     /// <param name="friendID"></param>
     private void DeleteFriendItem(ulong friendID)
     {
-        FriendItemInfo fii = m_allFirendInfo.Find((FriendItemInfo t) => { return t.info != null && t.info.m_friendID == friendID; });
+        FriendItemInfo fii = m_allFriendInfo.Find((FriendItemInfo t) => { return t.info != null && t.info.m_friendID == friendID; });
 
         if (fii != null)
         {
@@ -342,7 +342,7 @@ public class FinalBattlePreparePanel : UIScene
                 GameObject.DestroyImmediate(fii.transform.gameObject);
             }
 
-            m_allFirendInfo.Remove(fii);
+            m_allFriendInfo.Remove(fii);
 
             fii = null;
 
@@ -353,7 +353,7 @@ public class FinalBattlePreparePanel : UIScene
     private void SortFriendItem()
     {
         // Highest level first; equal levels are ordered by ascending friend ID.
-        m_allFirendInfo.Sort(delegate (FriendItemInfo a, FriendItemInfo b)
+        m_allFriendInfo.Sort(delegate (FriendItemInfo a, FriendItemInfo b)
         {
             if (a.info.m_friendLevel == b.info.m_friendLevel)
             {
@@ -365,10 +365,10 @@ public class FinalBattlePreparePanel : UIScene
             }
         });
 
-        for (int i = 0; i < m_allFirendInfo.Count; i++)
+        for (int i = 0; i < m_allFriendInfo.Count; i++)
         {
             // Rows run downward 60 apart from 210: 210, 150, 90, and so on.
-            m_allFirendInfo[i].transform.localPosition = new Vector3(0f, 210 - i * 60f, 0f);
+            m_allFriendInfo[i].transform.localPosition = new Vector3(0f, 210 - i * 60f, 0f);
         }
     }
 
@@ -389,7 +389,7 @@ public class FinalBattlePreparePanel : UIScene
         }
         else
         {
-            if (friendInfo.m_friendLevel >= m_minFriendLv && !HasInFrendsList(friendInfo.m_friendID))
+            if (friendInfo.m_friendLevel >= m_minFriendLv && !HasInFriendsList(friendInfo.m_friendID))
             {
                 AddFriendItem(friendInfo);
             }
@@ -401,11 +401,11 @@ public class FinalBattlePreparePanel : UIScene
     /// </summary>
     /// <param name="id"></param>
     /// <returns></returns>
-    private bool HasInFrendsList(UInt64 id)
+    private bool HasInFriendsList(UInt64 id)
     {
-        for (int i = 0; i < m_allFirendInfo.Count; i++)
+        for (int i = 0; i < m_allFriendInfo.Count; i++)
         {
-            if (m_allFirendInfo[i].info.m_friendID == id)
+            if (m_allFriendInfo[i].info.m_friendID == id)
             {
                 return true;
             }
@@ -440,7 +440,7 @@ public class FinalBattlePreparePanel : UIScene
         buttonInfo_confirm.buttonDelegate = delegate (GameObject _go)
         {
             //离开队伍
-            FinalBattleManager.Instance.CanMatch();
+            FinalBattleManager.Instance.CancelMatch();
             UIManager.Instance.CloseScene(this);
         };
 

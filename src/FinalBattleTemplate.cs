@@ -45,12 +45,12 @@ public class FinalBattleTemplate : ChallengePanelTemplate
     {
         // Daily info is refreshed before CheckValid reads it.
         DailyManager.Instance.ChangeDailyInfo(DailyType.FinalBattle);
-        bool flag = DailyManager.Instance.CheckValid(DailyType.FinalBattle);
+        bool isValid = DailyManager.Instance.CheckValid(DailyType.FinalBattle);
         // When not valid, the collider is off so the button cannot be clicked, and both sprite and
         // label are grayed.
-        m_btn.GetComponent<BoxCollider>().enabled = flag ? true : false;
-        m_spri.color = !flag ? Color.gray : Color.white;
-        m_name.color = !flag ? Color.gray : Color.white;
+        m_btn.GetComponent<BoxCollider>().enabled = isValid;
+        m_spri.color = !isValid ? Color.gray : Color.white;
+        m_name.color = !isValid ? Color.gray : Color.white;
     }
 
     protected override void OnPreDestroy()

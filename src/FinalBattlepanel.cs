@@ -94,10 +94,10 @@ public class FinalBattlepanel : UIScene
     private void InitMapCD(ushort cd)
     {
         //专门隐藏人物头像
-        MainPanel panel = Singleton<Common.UIManager>.Instance.FindUISceneByType<MainPanel>() as MainPanel;
+        MainPanel panel = Singleton<Common.UIManager>.Instance.FindUISceneByType<MainPanel>();
         if (panel != null)
         {
-            panel.transform.Find("Top").transform.localScale = Vector3.one;
+            panel.transform.Find("Top").localScale = Vector3.one;
         }
 
         m_Title.gameObject.SetActive(true);
@@ -237,12 +237,12 @@ public class FinalBattlepanel : UIScene
     /// </summary>
     private void SetMainPanelShowStatus(bool isShow)
     {
-        MainPanel panel = Singleton<Common.UIManager>.Instance.FindUISceneByType<MainPanel>() as MainPanel;
+        MainPanel panel = Singleton<Common.UIManager>.Instance.FindUISceneByType<MainPanel>();
         if (panel != null)
         {
             Transform tran = panel.transform;
             tran.Find("Left").gameObject.SetActive(isShow);
-            tran.Find("Top").transform.localScale = Vector3.one;
+            tran.Find("Top").localScale = Vector3.one;
             tran.Find("TopRight/ActivityOffset/MenuOne").gameObject.SetActive(isShow);
             tran.Find("TopRight/ActivityOffset/MenuTwo").gameObject.SetActive(isShow);
 
