@@ -35,19 +35,19 @@ public class GentingPanel : UIScene
     private GameObject m_fullScreenCollider;
     private GameObject m_monsterSliderGo;
     private bool m_showStartCountDown = true;
-    private int m_startCounDownTime = 0;
+    private int m_startCountDownTime = 0;
     private int m_showCountTime = 0;
     private uint m_survivalTime = 0;
     private uint m_targetSurvivalTime = 0;
     private uint m_allMonsternum;
     private uint m_currentMonsterNum;
-    private uint m_monsterRefehReaminTime;
+    private uint m_monsterRefreshRemainTime;
     private ushort m_rewordRefreshRemainTime;
     private System.Text.StringBuilder m_allTime;
     private bool m_isEnd = false;
     private bool m_haveShow = false;
     private bool m_hasShowMonsterTip = false;
-    private bool m_isFirstRefreshMoster = true;
+    private bool m_isFirstRefreshMonster = true;
     private bool m_isAddSurvivalTime = false;
 
     private int m_monsterRefreshFlag = 0;
@@ -56,7 +56,7 @@ public class GentingPanel : UIScene
     private int m_showEnd = 0;
 
     private TweenPosition m_tweenPos;
-    private Animation m_refrshMonsterAnim;
+    private Animation m_refreshMonsterAnim;
 
     private bool m_rewordPanelIsShow = true;
 
@@ -95,7 +95,7 @@ public class GentingPanel : UIScene
     {
         m_lifeTime = transform.Find("TopLeft/Offset/LifeTime/Time").GetComponent<UILabel>();
         m_nextMonsterRefresh = transform.Find("TopLeft/Offset/MonsterRefreshTime/time").GetComponent<UILabel>();
-        m_refrshMonsterAnim = m_nextMonsterRefresh.gameObject.GetComponent<Animation>();
+        m_refreshMonsterAnim = m_nextMonsterRefresh.gameObject.GetComponent<Animation>();
 
         m_countDownTitle = transform.Find("TopCenter/CountDownTimer/CounDownTitle").GetComponent<UILabel>();
         m_countDownTitle.gameObject.SetActive(false);
@@ -189,8 +189,8 @@ public class GentingPanel : UIScene
                 }
             }
 
-            GentingAllRewordPanel allReowrdPanel = Singleton<UIManager>.Instance.FindUISceneByType<GentingAllRewordPanel>();
-            if (allReowrdPanel)
+            GentingAllRewordPanel allRewordPanel = Singleton<UIManager>.Instance.FindUISceneByType<GentingAllRewordPanel>();
+            if (allRewordPanel)
             {
                 GentingAllRewordPanel.Close();
             }
@@ -236,18 +236,18 @@ public class GentingPanel : UIScene
         MainPanel mainPanel = Singleton<UIManager>.Instance.FindUISceneByType<MainPanel>();
         if (mainPanel != null)
         {
-            Transform mainChildTransofrm = mainPanel.transform;
-            mainChildTransofrm.Find("Left").gameObject.SetActive(isShow);
-            mainChildTransofrm.Find("TopRight/ActivityOffset/MenuOne").gameObject.SetActive(isShow);
-            mainChildTransofrm.Find("TopRight/ActivityOffset/MenuTwo").gameObject.SetActive(isShow);
+            Transform mainChildTransform = mainPanel.transform;
+            mainChildTransform.Find("Left").gameObject.SetActive(isShow);
+            mainChildTransform.Find("TopRight/ActivityOffset/MenuOne").gameObject.SetActive(isShow);
+            mainChildTransform.Find("TopRight/ActivityOffset/MenuTwo").gameObject.SetActive(isShow);
 
-            GameObject go = mainChildTransofrm.Find("Right/NewMail").gameObject;
+            GameObject go = mainChildTransform.Find("Right/NewMail").gameObject;
             if (go.activeSelf)
             {
                 go.SetActive(false);
             }
 
-            go = mainChildTransofrm.Find("Top/HangUpShow").gameObject;
+            go = mainChildTransform.Find("Top/HangUpShow").gameObject;
             if (go.activeSelf)
             {
                 go.SetActive(false);
@@ -278,7 +278,7 @@ public class GentingPanel : UIScene
     {
         m_allMonsternum += msg.m_appendNum;
         m_allMonsterNumLabel.text = m_allMonsternum.ToString();
-        m_refreshSlider.fillAmount = (float)m_currentMonsterNum / (float)m_allMonsternum;
+        m_refreshSlider.fillAmount = (float)m_currentMonsterNum / m_allMonsternum;
 
         // The argument is total minus current. It is compared against the monster-number
         // threshold.
@@ -310,7 +310,7 @@ public class GentingPanel : UIScene
     void OnNetMessage(GS2U_GentingMonsterChange msg)
     {
         m_currentMonsterNum = msg.m_monsterNum;
-        m_refreshSlider.fillAmount = (float)m_currentMonsterNum / (float)m_allMonsternum;
+        m_refreshSlider.fillAmount = (float)m_currentMonsterNum / m_allMonsternum;
         m_currentNumLabel.text = m_currentMonsterNum.ToString();
 
         bool isZero = false;
@@ -324,13 +324,13 @@ public class GentingPanel : UIScene
         }
 
         SetMonsterSliderStatus((int)(m_allMonsternum - m_currentMonsterNum));
-        if (isZero && m_monsterRefehReaminTime > 0)
+        if (isZero && m_monsterRefreshRemainTime > 0)
         {
             //战场结算，怪物数量为0(不进入无怪限制?) 战斗结算倒计时加速读秒，然后存活时间为 上次时间 加上 怪物刷新倒计时 （提示： 3秒内结算占位）
             m_isAddSurvivalTime = true;
-            Singleton<SinglePanelMgr>.Instance.MessagePanel(MsgType.SystemPrompt, string.Format(TextManager.GetText_S((TextDef)460494), m_monsterRefehReaminTime), null, null, 200, MsgPriority.Low, true);
+            Singleton<SinglePanelMgr>.Instance.MessagePanel(MsgType.SystemPrompt, string.Format(TextManager.GetText_S((TextDef)460494), m_monsterRefreshRemainTime), null, null, 200, MsgPriority.Low, true);
             // For example, a survival time of 95 with 12 seconds left gives a target of 107.
-            m_targetSurvivalTime = m_survivalTime + m_monsterRefehReaminTime;
+            m_targetSurvivalTime = m_survivalTime + m_monsterRefreshRemainTime;
             // The per-second tick is stopped so that Update alone advances the time. Update
             // restarts the tick once the target is reached.
             CancelInvoke("StartSurvivalTime");
@@ -370,16 +370,16 @@ public class GentingPanel : UIScene
     /// </summary>
     void OnNetMessage(GS2U_GentingDeducttime msg)
     {
-        if (m_monsterRefehReaminTime > msg.m_sec)
+        if (m_monsterRefreshRemainTime > msg.m_sec)
         {
-            m_monsterRefehReaminTime -= msg.m_sec;
+            m_monsterRefreshRemainTime -= msg.m_sec;
         }
         else
         {
-            m_monsterRefehReaminTime = 0;
+            m_monsterRefreshRemainTime = 0;
         }
 
-        ShowMosterRefreshTimeStatus();
+        ShowMonsterRefreshTimeStatus();
 
         StartCoroutine(SetSubLabelStatus());
     }
@@ -399,16 +399,16 @@ public class GentingPanel : UIScene
     void OnNetMessage(GS2U_GentingNextMonsterRefresh msg)
     {
         m_survivalTime = msg.m_surviveTime;
-        m_monsterRefehReaminTime = msg.m_nextMonsterAppearTime;
+        m_monsterRefreshRemainTime = msg.m_nextMonsterAppearTime;
         m_allMonsternum = msg.m_maxMonster;
 
         m_allMonsterNumLabel.text = m_allMonsternum.ToString();
 
         // The first wave shows a different prompt from later waves.
-        if (m_isFirstRefreshMoster)
+        if (m_isFirstRefreshMonster)
         {
             Singleton<SinglePanelMgr>.Instance.MessagePanel(MsgType.SystemPrompt, TextManager.GetText_S((TextDef)512319), null, null, 200, MsgPriority.Low, true);
-            m_isFirstRefreshMoster = false;
+            m_isFirstRefreshMonster = false;
         }
         else
         {
@@ -423,7 +423,7 @@ public class GentingPanel : UIScene
         }
         InvokeRepeating("StartSurvivalTime", 1, 1);
 
-        ShowMosterRefreshTimeStatus();
+        ShowMonsterRefreshTimeStatus();
 
         if (IsInvoking("StartCountMonsterRefreshTime"))
         {
@@ -443,31 +443,31 @@ public class GentingPanel : UIScene
             return;
         }
 
-        if (m_monsterRefehReaminTime > 0)
+        if (m_monsterRefreshRemainTime > 0)
         {
-            m_monsterRefehReaminTime--;
+            m_monsterRefreshRemainTime--;
 
-            if (m_monsterRefehReaminTime <= m_monsterRefreshFlag && !m_haveShow)
+            if (m_monsterRefreshRemainTime <= m_monsterRefreshFlag && !m_haveShow)
             {
-                m_monsterfresh = (int)m_monsterRefehReaminTime;
+                m_monsterfresh = (int)m_monsterRefreshRemainTime;
                 Singleton<SinglePanelMgr>.Instance.MessagePanel(MsgType.SystemPrompt, string.Format(TextManager.GetText_S((TextDef)28413), m_monsterfresh), null, null, 200, MsgPriority.Low, true);
                 m_haveShow = true;
             }
         }
 
-        ShowMosterRefreshTimeStatus();
+        ShowMonsterRefreshTimeStatus();
     }
 
     /// <summary>
     /// Red colour and the CheckIn animation apply at or below the threshold, including 0. The text
     /// is only rewritten while time remains, so at 0 the last shown value stays.
     /// </summary>
-    void ShowMosterRefreshTimeStatus()
+    void ShowMonsterRefreshTimeStatus()
     {
-        if (m_monsterRefehReaminTime <= m_monsterRefreshFlag)
+        if (m_monsterRefreshRemainTime <= m_monsterRefreshFlag)
         {
             //间隔生产时间，小于某值，时间变为红色
-            m_refrshMonsterAnim.Play("CheckIn");
+            m_refreshMonsterAnim.Play("CheckIn");
             if (m_nextMonsterRefresh.color != Color.red)
             {
                 m_nextMonsterRefresh.color = Color.red;
@@ -481,9 +481,9 @@ public class GentingPanel : UIScene
             }
         }
 
-        if (m_monsterRefehReaminTime > 0)
+        if (m_monsterRefreshRemainTime > 0)
         {
-            m_nextMonsterRefresh.text = string.Format("{0}" + TextManager.GetText_S((TextDef)50462), m_monsterRefehReaminTime);
+            m_nextMonsterRefresh.text = string.Format("{0}" + TextManager.GetText_S((TextDef)50462), m_monsterRefreshRemainTime);
         }
     }
 
@@ -497,7 +497,7 @@ public class GentingPanel : UIScene
         {
             m_waitTip.SetActive(false);
 
-            m_startCounDownTime = msg.m_startCd;
+            m_startCountDownTime = msg.m_startCd;
             m_countDownTitle.gameObject.SetActive(true);
             StartCountDown();
             if (IsInvoking("StartCountDown"))
@@ -509,15 +509,15 @@ public class GentingPanel : UIScene
     }
 
     /// <summary>
-    /// With m_startCounDownTime at 3, the label shows 3, 2 and 1 on successive ticks. The next tick
+    /// With m_startCountDownTime at 3, the label shows 3, 2 and 1 on successive ticks. The next tick
     /// hides the title and reveals the monster bar.
     /// </summary>
     void StartCountDown()
     {
-        if (m_startCounDownTime > 0)
+        if (m_startCountDownTime > 0)
         {
-            m_countDownTitle.text = string.Format(TextManager.GetText_S((TextDef)443944), m_startCounDownTime);
-            m_startCounDownTime--;
+            m_countDownTitle.text = string.Format(TextManager.GetText_S((TextDef)443944), m_startCountDownTime);
+            m_startCountDownTime--;
         }
         else
         {
@@ -537,7 +537,7 @@ public class GentingPanel : UIScene
         m_rewordRefreshRemainTime = msg.m_cd;
         //宝箱生成
         GentingRewordPanel.Instance.m_nextRewordRefreshTime = msg.m_cd;
-        GentingRewordPanel.Instance.UpdateRefeshSlider(m_rewordRefreshRemainTime);
+        GentingRewordPanel.Instance.UpdateRefreshSlider(m_rewordRefreshRemainTime);
         // A reward is only produced for ids greater than 1. Lower ids just reset the timer.
         if (msg.m_rewordId > 1)
         {
@@ -559,7 +559,7 @@ public class GentingPanel : UIScene
         if (!m_isEnd && m_rewordRefreshRemainTime > 0)
         {
             m_rewordRefreshRemainTime--;
-            GentingRewordPanel.Instance.UpdateRefeshSlider(m_rewordRefreshRemainTime);
+            GentingRewordPanel.Instance.UpdateRefreshSlider(m_rewordRefreshRemainTime);
         }
     }
 

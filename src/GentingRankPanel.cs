@@ -90,7 +90,7 @@ public class GentingRankPanel : UIScene
             // Matching is by display name only.
             if (mineName.Length>0 && mineName.Equals(rankList[i].m_name))
             {
-                myRankAsString = string.Format(TextManager.GetText_S((TextDef)18886), (rankList[i].m_rankID.ToString()));
+                myRankAsString = string.Format(TextManager.GetText_S((TextDef)18886), rankList[i].m_rankID.ToString());
             }
 
             GameObject go = Instantiate(cloneItem) as GameObject;

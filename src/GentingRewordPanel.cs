@@ -83,9 +83,9 @@ public class GentingRewordPanel : MonoBehaviour
             UIResourPath.SetAllIcon(ResourceType.Item, item.Find("Icon").GetComponent<UISprite>(), itemdb.iconPath.ToString());
             UIResourPath.SetAllIcon(ResourceType.Public, item.Find("Que").GetComponent<UISprite>(), "Gridbak_" + itemdb.quality);
             item.Find("Num").GetComponent<UILabel>().text = gentRew.Reword[k].ToString();
-            UIEventListener linster = item.transform.Find("Icon").GetComponent<UIEventListener>();
-            linster.onClick = OnClick;
-            linster.parameter = itemdb.id;
+            UIEventListener listener = item.Find("Icon").GetComponent<UIEventListener>();
+            listener.onClick = OnClick;
+            listener.parameter = itemdb.id;
             i++;
         }
         go.transform.parent = m_nowRewordParent;
@@ -105,10 +105,10 @@ public class GentingRewordPanel : MonoBehaviour
         if (m_haveClone.Count > 0)
         {
             GameObject gos = m_haveClone[m_haveClone.Count - 1];
-            TweenPosition tweenDestory = gos.GetComponent<TweenPosition>();
-            if (tweenDestory != null)
+            TweenPosition tweenDestroy = gos.GetComponent<TweenPosition>();
+            if (tweenDestroy != null)
             {
-                Destroy(tweenDestory);
+                Destroy(tweenDestroy);
             }
 			
             TweenPosition tween1 = gos.AddComponent<TweenPosition>();
@@ -131,12 +131,12 @@ public class GentingRewordPanel : MonoBehaviour
     }
 
     #region 更新进度条的时间
-    public void UpdateRefeshSlider(uint remainTime)
+    public void UpdateRefreshSlider(uint remainTime)
     {
 		// With a refresh time of 60 and 15 seconds remaining, the bar fills to 45/60 = 0.75. The
 		// refresh time must be above zero, because float division by zero gives infinity or NaN
 		// instead of throwing.
-		m_slider.fillAmount = (float)(m_nextRewordRefreshTime-(long)remainTime)/(float)m_nextRewordRefreshTime;
+		m_slider.fillAmount = (float)(m_nextRewordRefreshTime-(long)remainTime)/m_nextRewordRefreshTime;
     }
     #endregion
 }

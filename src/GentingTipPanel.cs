@@ -33,11 +33,11 @@ public class GentingTipPanel : UIScene
 		m_countDown = transform.Find("Anchor/Offset/Cancel/Label").GetComponent<UILabel>();
         transform.Find("Anchor/Offset/info").GetComponent<UILabel>().text = Locale.TextManager.GetText_S(Locale.TextDef.TextDefText146245);//强烈建议你报名名
 		// Built once. "{0}" is filled with the seconds left.
-		s = Locale.TextManager.GetText_S(Locale.TextDef.TextDefText471776) + "({0})";//取消报名
+		m_cancelFormat = Locale.TextManager.GetText_S(Locale.TextDef.TextDefText471776) + "({0})";//取消报名
 		StartCoroutine(CountDown());
 	}
 
-    private string s;
+    private string m_cancelFormat;
 
 	private IEnumerator CountDown()
 	{
@@ -45,7 +45,7 @@ public class GentingTipPanel : UIScene
 		// not-signed-up prompt as Cancel.
 		while (m_allTime > 0)
 		{
-			m_countDown.text = string.Format(s, m_allTime.ToString());
+			m_countDown.text = string.Format(m_cancelFormat, m_allTime.ToString());
 			yield return new WaitForSeconds(1);
 			m_allTime--;
 		}
