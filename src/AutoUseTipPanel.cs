@@ -9,7 +9,7 @@ using Network;
 
 /// <summary>
 /// Dialog where the player ticks which of the three bangers to use automatically. Confirming
-/// rewrites MonsterNianPanel.AutuUseList.
+/// rewrites MonsterNianPanel.AutoUseList.
 /// </summary>
 public class AutoUseTipPanel : UIScene
 {
@@ -157,21 +157,21 @@ public class AutoUseTipPanel : UIScene
     {
         // The list is cleared first, so confirming with nothing ticked, or with none of the ticked
         // items in the bag, leaves it empty and IsSelect false.
-        MonsterNianPanel.Instance.AutuUseList.Clear();
+        MonsterNianPanel.Instance.AutoUseList.Clear();
         // A ticked item with a bag count of zero is left out.
         if (m_useSmallGo.activeSelf && BackpackInfoManager.Instance.GetItemCountInBag(m_IDS[0]) > 0)
         {
-            MonsterNianPanel.Instance.AutuUseList.Add(m_IDS[0]);
+            MonsterNianPanel.Instance.AutoUseList.Add(m_IDS[0]);
         }
         if (m_useBigGo.activeSelf && BackpackInfoManager.Instance.GetItemCountInBag(m_IDS[1]) > 0)
         {
-            MonsterNianPanel.Instance.AutuUseList.Add(m_IDS[1]);
+            MonsterNianPanel.Instance.AutoUseList.Add(m_IDS[1]);
         }
         if (m_useZTGo.activeSelf && BackpackInfoManager.Instance.GetItemCountInBag(m_IDS[2]) > 0)
         {
-            MonsterNianPanel.Instance.AutuUseList.Add(m_IDS[2]);
+            MonsterNianPanel.Instance.AutoUseList.Add(m_IDS[2]);
         }
-        if (MonsterNianPanel.Instance.AutuUseList.Count > 0)
+        if (MonsterNianPanel.Instance.AutoUseList.Count > 0)
         {
             MonsterNianManager.Instance.IsSelect = true;
         }

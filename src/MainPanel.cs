@@ -67,8 +67,8 @@ public class MainPanel : UIScene
 
         // Lookups here assume the prefab layout; a missing child throws and stops the rest of
         // Awake.
-        m_evadeBossSkillGuide = Right.transform.Find("EvadeBossSkillArrow").gameObject;
-        m_dayNight = TopRight.transform.Find("ActivityOffset/MapName").gameObject;
+        m_evadeBossSkillGuide = Right.Find("EvadeBossSkillArrow").gameObject;
+        m_dayNight = TopRight.Find("ActivityOffset/MapName").gameObject;
         var barrageParent= transform.Find("Center").gameObject;
         if (barrageParent.GetComponent<BarrageItemParentPanel>() == null)
         {
@@ -101,13 +101,13 @@ public class MainPanel : UIScene
         // Defaults to 1, so the one-style layout is used when the server has no stored value.
         uint one = 1;
         Game.Setting.GameSettingData.Instance.TryGetServerDataFromDict((ushort)EGameSetting.UISystem_One_Setting, ref one);
-        isOne = one == 1 ? true : false;
+        isOne = one == 1;
         SetMainStyle(isOne);
         SetPrompt(0);
         // Replays a button request queued while no panel existed, or hides the button.
         InitTempActivityBtn();
         //烟花
-        StartCoroutine(ReciveOtherFlower());
+        StartCoroutine(ReceiveOtherFlower());
     }
 
 
@@ -337,10 +337,10 @@ public class MainPanel : UIScene
     /// Waits 10 s after Awake, then shows flowers received while offline once and clears the flag
     /// so they are not shown again.
     /// </summary>
-    public IEnumerator ReciveOtherFlower()
+    public IEnumerator ReceiveOtherFlower()
     {
         yield return new WaitForSeconds(10f);
-        if (FlowerManager.Instance.ReciveOthersFlower)
+        if (FlowerManager.Instance.ReceiveOthersFlower)
         {
             AcceptFlowerTipPanel.Open();
             AcceptFlowerTipPanel panel = UIManager.Instance.FindUISceneByType<AcceptFlowerTipPanel>();
@@ -350,7 +350,7 @@ public class MainPanel : UIScene
             }
            
             VFXManager.Instance.PlayAt("wedding/ef_marry09", Vector3.up, LayerUtils.UI);
-            FlowerManager.Instance.ReciveOthersFlower = false;
+            FlowerManager.Instance.ReceiveOthersFlower = false;
         }
     }
 
@@ -531,7 +531,7 @@ public class MainRight : UIScene
         if (UIManager.Instance.FindUISceneByType<MonsterNianPanel>() != null)
         {
             MonsterNianPanel.Instance.IsInAutoUse = !MonsterNianPanel.Instance.IsInAutoUse;
-            MonsterNianPanel.Instance.AutuUseList.Clear();
+            MonsterNianPanel.Instance.AutoUseList.Clear();
             if (MonsterNianPanel.Instance.IsInAutoUse)
                 AutoUseTipPanel.Open();
         }

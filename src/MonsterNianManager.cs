@@ -15,7 +15,7 @@ public class MonsterNianManager : Singleton<MonsterNianManager>
     /// Set true by the appear message and false by the next-appear-time message. The enter-success
     /// handler leaves it unchanged.
     /// </summary>
-    public bool NianIsServival = false;
+    public bool NianIsSurvival = false;
     public bool IsSelect = false;
 
     public override void Initialize()
@@ -39,7 +39,7 @@ public class MonsterNianManager : Singleton<MonsterNianManager>
     }
 
     /// <summary>
-    /// Request enter the NianMosnterMap
+    /// Request enter the Nian monster map
     /// </summary>
     public void RequestEnterNianMap()
     {
@@ -48,7 +48,7 @@ public class MonsterNianManager : Singleton<MonsterNianManager>
     }
 
     /// <summary>
-    /// reveive server feedback for entering the monster nian map
+    /// receive server feedback for entering the monster nian map
     /// </summary>
     private void OnNetMessage(GS2U_NianEnterSuc msg)
     {
@@ -60,7 +60,7 @@ public class MonsterNianManager : Singleton<MonsterNianManager>
     /// </summary>
     private void OnNetMessage(GS2U_NianAppear msg)
     {
-        NianIsServival = true;
+        NianIsSurvival = true;
     }
 
     /// <summary>
@@ -68,6 +68,6 @@ public class MonsterNianManager : Singleton<MonsterNianManager>
     /// </summary>
     private void OnNetMessage(GS2U_NianNextAppearT msg)
     {
-        NianIsServival = false;
+        NianIsSurvival = false;
     }
 }

@@ -52,13 +52,13 @@ public class MonsterNianPanel : UIScene
     /// Item IDs queued for auto use. An entry is removed when the server confirms its use and
     /// re-added by ShowCD when its cooldown ends, if still in the bag.
     /// </summary>
-    public List<int> AutuUseList = new List<int>();
+    public List<int> AutoUseList = new List<int>();
 
 
     public bool IsInAutoUse = false;
 
     /// <summary>
-    /// AutoUseTipPanel reads the item IDs and AutuUseList through this, so this panel must be open
+    /// AutoUseTipPanel reads the item IDs and AutoUseList through this, so this panel must be open
     /// before that dialog.
     /// </summary>
     public static MonsterNianPanel Instance;
@@ -114,7 +114,7 @@ public class MonsterNianPanel : UIScene
         this.HideOtherPanel();
         this.SetMainPanelShowStatus(false);
         InitData();
-        IntItemIcon();
+        InitItemIcon();
         InitEvent();
     }
 
@@ -156,7 +156,7 @@ public class MonsterNianPanel : UIScene
     /// <summary>
     /// Initial banger icon
     /// </summary>
-    private void IntItemIcon()
+    private void InitItemIcon()
     {
         Database.Item item = Database.Item.Get(m_smallID);
         UIResourPath.SetAllIcon(ResourceType.Item, m_smallBanger, item.iconPath.ToString());
@@ -203,9 +203,9 @@ public class MonsterNianPanel : UIScene
             this.m_smallBangerLabel.text = BackpackInfoManager.Instance.GetItemCountInBag(m_smallID).ToString();
             if (IsInAutoUse)
             {
-                if (AutuUseList.Contains(m_smallID))
+                if (AutoUseList.Contains(m_smallID))
                 {
-                    AutuUseList.Remove(m_smallID);
+                    AutoUseList.Remove(m_smallID);
                 }
             }
         }
@@ -216,9 +216,9 @@ public class MonsterNianPanel : UIScene
             this.m_bigBangerLabel.text = BackpackInfoManager.Instance.GetItemCountInBag(m_bigID).ToString();
             if (IsInAutoUse)
             {
-                if (AutuUseList.Contains(m_bigID))
+                if (AutoUseList.Contains(m_bigID))
                 {
-                    AutuUseList.Remove(m_bigID);
+                    AutoUseList.Remove(m_bigID);
                 }
             }
         }
@@ -229,9 +229,9 @@ public class MonsterNianPanel : UIScene
             this.m_ztBangerLabel.text = BackpackInfoManager.Instance.GetItemCountInBag(m_ztID).ToString();
             if (IsInAutoUse)
             {
-                if (AutuUseList.Contains(m_ztID))
+                if (AutoUseList.Contains(m_ztID))
                 {
-                    AutuUseList.Remove(m_ztID);
+                    AutoUseList.Remove(m_ztID);
                 }
             }
         }
@@ -346,9 +346,9 @@ public class MonsterNianPanel : UIScene
         // Each frame picks one queued ID at random and fires it only if its cooldown is idle. The
         // flag is set right after sending, so in auto use the cooldown counts from the send and
         // the item is not resent before the reply.
-        if (AutuUseList.Count > 0 && IsInAutoUse && MonsterNianManager.Instance.IsSelect)
+        if (AutoUseList.Count > 0 && IsInAutoUse && MonsterNianManager.Instance.IsSelect)
         {
-            int id = AutuUseList[UnityEngine.Random.Range(0, AutuUseList.Count)];
+            int id = AutoUseList[UnityEngine.Random.Range(0, AutoUseList.Count)];
             if (id == m_smallID && !m_isStartSmallCD)
             {
                 Use(id);
@@ -382,7 +382,7 @@ public class MonsterNianPanel : UIScene
                 cdSprite.gameObject.SetActive(true);
                 cdSprite.fillAmount = 1;
             }
-            cdSprite.fillAmount = (float)(cdTimer / cdTime);
+            cdSprite.fillAmount = cdTimer / cdTime;
             cdTimer -= Time.deltaTime;
         }
         else
@@ -392,11 +392,11 @@ public class MonsterNianPanel : UIScene
             cdSprite.fillAmount = 0;
             isCD = false;
             cdTimer = cdTime;
-            if (!AutuUseList.Contains(id) && IsInAutoUse)
+            if (!AutoUseList.Contains(id) && IsInAutoUse)
             {
                 if (BackpackInfoManager.Instance.GetItemCountInBag(id) > 0)
                 {
-                    AutuUseList.Add(id);
+                    AutoUseList.Add(id);
                 }
             }
         }
@@ -426,7 +426,7 @@ public class MonsterNianPanel : UIScene
 
     private void HideOtherPanel()
     {
-        // Hides every panel except the three mission trace panels.
+        // Shows every panel except the three mission trace panels, which it hides.
         UIManager.Instance.ShowAllExclude(new string[]{
             typeof(TraceMissionPanel).Name,
             typeof(CycleTracePanel).Name,
@@ -440,13 +440,13 @@ public class MonsterNianPanel : UIScene
         MainPanel main = UIManager.Instance.FindUISceneByType<MainPanel>();
         if (main != null)
         {
-            Transform left = main.transform;
-            left.Find("Left").gameObject.SetActive(isShow);
-            left.Find("TopRight/ActivityOffset/MenuOne").gameObject.SetActive(isShow);
-            left.Find("TopRight/ActivityOffset/MenuTwo").gameObject.SetActive(isShow);
+            Transform mainTransform = main.transform;
+            mainTransform.Find("Left").gameObject.SetActive(isShow);
+            mainTransform.Find("TopRight/ActivityOffset/MenuOne").gameObject.SetActive(isShow);
+            mainTransform.Find("TopRight/ActivityOffset/MenuTwo").gameObject.SetActive(isShow);
 
             // The mail icon is only ever hidden here, even when isShow is true.
-            GameObject go = left.Find("Right/NewMail").gameObject;
+            GameObject go = mainTransform.Find("Right/NewMail").gameObject;
             if (go.activeSelf)
             {
                 go.SetActive(false);

@@ -24,10 +24,10 @@ public class MonsterNianTemplate : ChallengePanelTemplate
 
     private void EnterMap(GameObject go)
     {     
-        System.Action Action = () => {
+        System.Action action = () => {
             DailyManager.Instance.OnPanelButtonClick(DailyType.KillMonsterNian);
         };
         // The daily button action runs as a callback after resources for the Nian map are handled.
-        DailyManager.Instance.NeedUpdateResource((int)DailyManager.Instance.m_NianMapID, Action);
+        DailyManager.Instance.NeedUpdateResource((int)DailyManager.Instance.m_NianMapID, action);
     }
 }

@@ -141,11 +141,11 @@ public class MainHudTests
             client.server.Send("GS2U_ReceiveFlower {\"m_name\":\"早到\",\"m_num\":1}");
             System.Threading.Thread.Sleep(300);
             client.Wait(9.8f);
-            Assert.True(FlowerManager.Instance.ReciveOthersFlower);
+            Assert.True(FlowerManager.Instance.ReceiveOthersFlower);
             Assert.Null(UIManager.Instance.FindUISceneByType<AcceptFlowerTipPanel>());
             client.Wait(0.3f);
             Assert.Equal("你离线期间收到了好友赠送的鲜花", client.Find("AcceptFlowerTipPanel/Text").GetComponent<UILabel>().text);
-            Assert.False(FlowerManager.Instance.ReciveOthersFlower);
+            Assert.False(FlowerManager.Instance.ReceiveOthersFlower);
             Assert.Equal(1, Effects(client));
             NGUIInput.Click(client.Find("AcceptFlowerTipPanel/Close"));
             client.Send("GS2U_ReceiveFlower {\"m_name\":\"后到\",\"m_num\":1}");

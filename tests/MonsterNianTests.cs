@@ -25,9 +25,9 @@ public class MonsterNianTests
             Assert.True(client.Click("DailyPanel/List/Nian/EnterMap"));
             Assert.Equal("U2GS_NianRequestEnter {}", client.Sent(1)[0]);
             client.Send("GS2U_NianAppear {}");
-            Assert.True(MonsterNianManager.Instance.NianIsServival);
+            Assert.True(MonsterNianManager.Instance.NianIsSurvival);
             client.Send("GS2U_NianNextAppearT {}");
-            Assert.False(MonsterNianManager.Instance.NianIsServival);
+            Assert.False(MonsterNianManager.Instance.NianIsSurvival);
 
             client.Send("GS2U_EnterMap {\"m_mapId\":5001}");
             Assert.NotNull(Client.Open<MonsterNianPanel>());
@@ -103,12 +103,12 @@ public class MonsterNianTests
             client.Click("AutoUseTipPanel/Anchor/Offset/Item1/Choose");
             client.Click("AutoUseTipPanel/Anchor/Offset/Item2/Choose");
             client.Click("AutoUseTipPanel/Anchor/Offset/Sure");
-            Assert.Equal(new[] { 6001 }, MonsterNianPanel.Instance.AutuUseList);
+            Assert.Equal(new[] { 6001 }, MonsterNianPanel.Instance.AutoUseList);
             Assert.True(MonsterNianManager.Instance.IsSelect);
             client.Wait(Client.Frame);
             Assert.Equal("U2GS_UseItem {\"m_itemUID\":501,\"m_useNum\":1}", client.Sent(1)[0]);
             client.Send("GS2U_SingleUseItem {\"m_itemID\":6001}");
-            Assert.Empty(MonsterNianPanel.Instance.AutuUseList);
+            Assert.Empty(MonsterNianPanel.Instance.AutoUseList);
             client.Wait(5.2f);
             Assert.Equal(2, client.Sent(2).Length);
         }
