@@ -228,19 +228,19 @@ public class FixedEquipExchangeLogic
     }
 
     //便捷购买的结果
-    public void OnRecv_ExchangeResult(Network.Messages.GS2U_ExchangeResult reslut)
+    public void OnRecv_ExchangeResult(Network.Messages.GS2U_ExchangeResult result)
     {
         // m_itemCount overwrites the remaining count rather than decrementing it. The group count,
         // the open panel and a success prompt are then updated.
-        int id = (int)reslut.m_id;
+        int id = (int)result.m_id;
         EquipExChangeRemainTimes times = GetRemainTimes(id);
         if (times!=null)
         {
-            times.roleRemainTimes = reslut.m_itemCount;
+            times.roleRemainTimes = result.m_itemCount;
         }else{
-            AddExChangeRemainTimesItem(id,reslut.m_itemCount);
+            AddExChangeRemainTimesItem(id,result.m_itemCount);
         }
-        SetGroupExchangeNum(Database.sourceshop.Get((int)reslut.m_id));
+        SetGroupExchangeNum(Database.sourceshop.Get(id));
         FixedEquipExchangePanel panel = Singleton<SinglePanelMgr>.Instance.TryGetFixedEquipExchangePanel();
         if (panel!=null)
         {

@@ -72,7 +72,7 @@ public class GameMain : MonoBehaviour
 
     void OnDestroy()
     {
-        wingPanelLogic.QuitGameDestoryMsg();
+        wingPanelLogic.QuitGameDestroyMsg();
         wingPanelLogic.BackToLoginClearData();
         wingPanelLogic.Uninitialize();
         wingPanelLogic = null;

@@ -107,9 +107,9 @@ public class MadeaArtifactPanel : MakeResTemp
     /// <summary>
     /// Careers 1 to 6 map to the global keys "maxlv1" to "maxlv6"; any other career gives 0.
     /// </summary>
-    int GetMaxLevelByCareer(int carer)
+    int GetMaxLevelByCareer(int career)
     {
-        switch(carer)
+        switch(career)
         {
             case 1:
                 return Database.GlobalSetup.Get("maxlv1").setpara.Get<int>(0);

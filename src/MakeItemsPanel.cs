@@ -28,8 +28,8 @@ public class MakeItemsPanel : MakeResTemp
                 var data = Database.ItemTinker.Get(dbId);
                 if (data != null && ItemCheck.CheckEquipCareer(data.Occupation) && data.sourceType == 0)
                 {
-                    var equipData = Database.Item.Get(data.itemid);
-                    name.text = equipData != null ? equipData.name : string.Empty;
+                    var itemData = Database.Item.Get(data.itemid);
+                    name.text = itemData != null ? itemData.name : string.Empty;
                     // CanMake is shown, at scale one, when GetNoEnoughMaterialId returns true.
                     canMake.localScale = !ResourceMakeManager.GetNoEnoughMaterialId(data.NeedItem, out materials) ? Vector3.zero : Vector3.one;
 

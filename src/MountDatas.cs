@@ -45,8 +45,8 @@ class MountDatas
         // For lv 0 or below, it returns model 1 with an empty name.
         if (lv > 0)
         {
-            int rand = GetRank(lv);
-            int level = rand * GetLevelsPerRank();
+            int rank = GetRank(lv);
+            int level = rank * GetLevelsPerRank();
             Database.Mount m = config(level);
             name = m != null ? m.MountName : string.Empty;
             return m != null ? m.MountModelID : 0;
@@ -56,10 +56,10 @@ class MountDatas
     }
 
     public int GetModelID(int lv) {
-        int rand = GetRank(lv);
+        int rank = GetRank(lv);
         // Rank 1 reads the level 1 config, and rank r reads level (r-1) times levels per rank. For
         // example, lv 12 gives rank 3 and reads level 10.
-        int level = rand == 1 ? 1 : (rand - 1) * GetLevelsPerRank();
+        int level = rank == 1 ? 1 : (rank - 1) * GetLevelsPerRank();
         Database.Mount m = config(level);
         return m != null ? m.MountModelID : 0;
     }

@@ -181,10 +181,10 @@ public class SceneViewPathInfoReader:Singleton<SceneViewPathInfoReader>
                                 JSONClass clsData = root as JSONClass;
                                 if (null != clsData)
                                 {
-                                    foreach (var VARIABLE in clsData)
+                                    foreach (var pair in clsData)
                                     {
-                                        string nodeName = VARIABLE.Key;
-                                        JSONNode node = VARIABLE.Value;
+                                        string nodeName = pair.Key;
+                                        JSONNode node = pair.Value;
 
                                         if (!string.IsNullOrEmpty(nodeName) && null != node)
                                         {

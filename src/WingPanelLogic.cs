@@ -30,12 +30,12 @@ public class WingPanelLogic
   
     public void EnterGameCreateMsg()
     {
-        // Every EnterGameCreateMsg must be paired with QuitGameDestoryMsg, or the handler runs
+        // Every EnterGameCreateMsg must be paired with QuitGameDestroyMsg, or the handler runs
         // twice per attribute change.
         Game.Sig.property.slot_AttributeChange_int += WingLevelChange;
     }
 
-    public void QuitGameDestoryMsg()
+    public void QuitGameDestroyMsg()
     {
         Game.Sig.property.slot_AttributeChange_int -= WingLevelChange;
     }

@@ -220,15 +220,15 @@ public class WingStarUpgradingPanel : MonoBehaviour
     {
         if (wing != null && wing.addProperty != null)
         {
-            int propConut = wing.addProperty.GetArrayCount();
+            int propCount = wing.addProperty.GetArrayCount();
 
             int childCount = m_propList.childCount;
             DataTable propItemTable;
             // More properties than rows: existing rows are reused and new ones created; otherwise
             // surplus rows are hidden.
-            if (propConut > childCount)
+            if (propCount > childCount)
             {
-                for (int i = 0; i < propConut; i++)
+                for (int i = 0; i < propCount; i++)
                 {
                     if (wing.addProperty.TryGet<DataTable>(i, out propItemTable))
                     {
@@ -249,7 +249,7 @@ public class WingStarUpgradingPanel : MonoBehaviour
                                 propItemTransform.parent = m_propList;
                                 // New rows stack downward from the first row by a fixed step per
                                 // index.
-                                propItemTransform.localPosition = m_propInitPos -m_propDisPos * (float)i;
+                                propItemTransform.localPosition = m_propInitPos -m_propDisPos * i;
                                 propItemTransform.localScale = Vector3.one;
                                 InitPropItem(propItemObject, propItemTable);
                             }
@@ -261,7 +261,7 @@ public class WingStarUpgradingPanel : MonoBehaviour
             {
                 for (int i = 0; i < childCount; i++)
                 {
-                    if (i < propConut)
+                    if (i < propCount)
                     {
                         Transform propItemTransform = m_propList.GetChild(i);
                         propItemTransform.gameObject.SetActive(true);
@@ -285,7 +285,7 @@ public class WingStarUpgradingPanel : MonoBehaviour
         {
             // Progress within the current star, e.g. exp 150 between thresholds 100 and 300 gives
             // 50/200, 0.25.
-            float percent = (float)(starExp - wingStarDb.exp) / (float)(nextWingStarDb.exp - wingStarDb.exp);
+            float percent = (float)(starExp - wingStarDb.exp) / (nextWingStarDb.exp - wingStarDb.exp);
             transform.FindChild("ExpProgressBar/Slider").GetComponent<UISprite>().fillAmount = percent;
             transform.FindChild("ExpProgressBar/Text").GetComponent<UILabel>().text = string.Format("{0}/{1}", starExp - wingStarDb.exp, nextWingStarDb.exp - wingStarDb.exp);
         }
@@ -307,7 +307,7 @@ public class WingStarUpgradingPanel : MonoBehaviour
         if (go != null && item != null && item.TryGet<int>(0, out tableId) && item.TryGet<int>(1, out value) && item.TryGet<int>(2, out isPercent))
         {
             go.name = tableId.ToString();
-            go.transform.localScale = new Vector3(1, 1, 1);
+            go.transform.localScale = Vector3.one;
             go.layer = m_propList.gameObject.layer;
 
 
@@ -333,11 +333,11 @@ public class WingStarUpgradingPanel : MonoBehaviour
                     if (!IsMaxStarLevel())
                     {
                         // Percent properties store hundredths, so 1250 shows as 12.5%.
-                        descValueLabel.text = string.Format(" {0}%[00FF00]+({1:N0}%->{2:N0}%)[-]", (float)value / 100f, m_wingStarDb.prop_ratio * 100f, m_nextWingStarDb.prop_ratio * 100f);
+                        descValueLabel.text = string.Format(" {0}%[00FF00]+({1:N0}%->{2:N0}%)[-]", value / 100f, m_wingStarDb.prop_ratio * 100f, m_nextWingStarDb.prop_ratio * 100f);
                     }
                     else
                     {
-                        descValueLabel.text = string.Format(" {0}%[00FF00]+({1:N0}%)[-]", (float)value / 100f, m_wingStarDb.prop_ratio * 100f);
+                        descValueLabel.text = string.Format(" {0}%[00FF00]+({1:N0}%)[-]", value / 100f, m_wingStarDb.prop_ratio * 100f);
                     }
                 }
             }
@@ -393,7 +393,7 @@ public class WingStarUpgradingPanel : MonoBehaviour
         {
             // Ceiling division of the experience still needed, e.g. 250 needed at 100 per item
             // gives 2 plus a remainder, so 3 items.
-            needItemNum = (int)((m_nextWingStarDb.exp - m_currentStarExp) / itemExp);
+            needItemNum = (m_nextWingStarDb.exp - m_currentStarExp) / itemExp;
             if ((m_nextWingStarDb.exp - m_currentStarExp) % itemExp > 0)
             {
                 needItemNum++;

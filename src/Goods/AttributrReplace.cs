@@ -44,21 +44,21 @@ namespace Goods
 				List<int> allKeys = Database.EquipAffixes.GetKeys();
 				for (int i = 0; i < allKeys.Count; i++)
 				{
-					Database.EquipAffixes[] affects = Database.EquipAffixes.GetById(allKeys[i]);
-					if (affects != null)
+					Database.EquipAffixes[] affixes = Database.EquipAffixes.GetById(allKeys[i]);
+					if (affixes != null)
 					{
-						for (int j = 0; j < affects.Length; j++)
+						for (int j = 0; j < affixes.Length; j++)
 						{
-							if (affects[j] != null)
+							if (affixes[j] != null)
 							{
-								if (affects[j].AffixType == equipaffix.AffixType)
+								if (affixes[j].AffixType == equipaffix.AffixType)
 								{
 									//选择等级最接近的
-									if (affects[j].Weight != 0)
+									if (affixes[j].Weight != 0)
 									{
 										// The entry comes from the id's whole array, chosen with
 										// the equipment level.
-										Database.EquipAffixes best = Database.EquipAffixes.GetEquipAffixesByLevel(affects, level);
+										Database.EquipAffixes best = Database.EquipAffixes.GetEquipAffixesByLevel(affixes, level);
 										if (best != null)
 										{
 											list.Add(best);
@@ -151,18 +151,18 @@ namespace Goods
 		{
 			// For each AffixID, keeps only the highest entry not above level and drops entries
 			// above level.
-			List<int> exit = new List<int>();
+			List<int> existing = new List<int>();
 			for (int i = equipAffix.Count - 1; i >= 0; i--)
 			{
 				// Removals can shrink the list below i, so i is clamped to the last index before
 				// use.
 				i = i >= equipAffix.Count - 1? equipAffix.Count - 1: i;
-				if (!exit.Contains(equipAffix[i].AffixID))
+				if (!existing.Contains(equipAffix[i].AffixID))
 				{
 					if (equipAffix[i].ItemLevel <= level)
 					{
 						Database.EquipAffixes first = equipAffix[i];
-						exit.Add(first.AffixID);
+						existing.Add(first.AffixID);
 						for (int j = equipAffix.Count - 1; j >= 0; j--)
 						{
 							if (equipAffix[j] != first && equipAffix[j].AffixID == first.AffixID)
