@@ -16,7 +16,7 @@ internal class FeedbackPanel : UIScene
     private UILabel m_wordNum;
     private UIInput m_input;
     /// <summary>
-    /// Each window is k_maxTimeInternal long, measured in Time.time seconds.
+    /// Each window is k_maxTimeInterval long, measured in Time.time seconds.
     /// </summary>
     private const int k_maxSubmitIn30Min = 3;
     /// <summary>
@@ -24,8 +24,8 @@ internal class FeedbackPanel : UIScene
     /// the limit.
     /// </summary>
     private static int s_submitCountIn30Min = 0;
-    private static float s_lastSumitTime = 0.0f;
-    private const float k_maxTimeInternal = 30.0f;
+    private static float s_lastSubmitTime = 0.0f;
+    private const float k_maxTimeInterval = 30.0f;
     private const int k_maxWord = 255;
 
     public static FeedbackPanel Open()
@@ -155,7 +155,7 @@ internal class FeedbackPanel : UIScene
     {
         // The window starts at the first send after a reset, not at each send. With the limit at
         // 3, sends at 0s, 10s and 20s block further sends until Time.time passes 30s.
-        if (Time.time - s_lastSumitTime > FeedbackPanel.k_maxTimeInternal)
+        if (Time.time - s_lastSubmitTime > FeedbackPanel.k_maxTimeInterval)
         {
             s_submitCountIn30Min = 0;
         }
@@ -188,7 +188,7 @@ internal class FeedbackPanel : UIScene
                 // window end back.
                 if (s_submitCountIn30Min == 1)
                 {
-                    s_lastSumitTime = Time.time;
+                    s_lastSubmitTime = Time.time;
                 }
 
                 OnClose(null);

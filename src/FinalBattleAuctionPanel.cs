@@ -183,8 +183,8 @@ public class FinalBattleAuctionPanel : Common.UIScene
         // premium 50, the raise steps 10, 20, ... up to 50.
         if (addPrice + m_auctionItemInfo.addmoney <= (uint)m_auctionItemInfo.premium)
         {
-            m_addPrice.text = (addPrice + (uint)m_auctionItemInfo.addmoney).ToString();
-            m_currentPrice += (uint)m_auctionItemInfo.addmoney;
+            m_addPrice.text = (addPrice + m_auctionItemInfo.addmoney).ToString();
+            m_currentPrice += m_auctionItemInfo.addmoney;
             ChangeUpState();
             ChangeDownState();
         }
@@ -224,8 +224,8 @@ public class FinalBattleAuctionPanel : Common.UIScene
         // 10 stays.
         if (addPrice >= m_auctionItemInfo.addmoney && addPrice - m_auctionItemInfo.addmoney >= m_auctionItemInfo.addmoney)
         {
-            m_addPrice.text = (addPrice - (uint)m_auctionItemInfo.addmoney).ToString();
-            m_currentPrice -= (uint)m_auctionItemInfo.addmoney;
+            m_addPrice.text = (addPrice - m_auctionItemInfo.addmoney).ToString();
+            m_currentPrice -= m_auctionItemInfo.addmoney;
             ChangeDownState();
             ChangeUpState();
         }
@@ -238,7 +238,7 @@ public class FinalBattleAuctionPanel : Common.UIScene
 
         // This matches the guard in PressDown, so the down button greys out exactly when PressDown
         // would refuse.
-        if (addPrice < m_auctionItemInfo.addmoney || addPrice - m_auctionItemInfo.addmoney < (uint)m_auctionItemInfo.addmoney)
+        if (addPrice < m_auctionItemInfo.addmoney || addPrice - m_auctionItemInfo.addmoney < m_auctionItemInfo.addmoney)
         {
             add_downBox.enabled = false;
             add_downSprite.color = Color.gray;

@@ -17,6 +17,6 @@ public static class LogReportPanel
             Networker.Instance.SendMessage(msg);
             SinglePanelMgr.Instance.MessagePanel(MsgType.SystemPrompt, UpdateText.system_log_submit_tips);
         };
-        SinglePanelMgr.Instance.MessagePanel(MsgType.SystemMsg, string.Format(UpdateText.submit_log_comfirm, entries.Length), confirm, new ButtonInformation());
+        SinglePanelMgr.Instance.MessagePanel(MsgType.SystemMsg, string.Format(UpdateText.submit_log_confirm, entries.Length), confirm, new ButtonInformation());
     }
 }

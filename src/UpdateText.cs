@@ -1690,7 +1690,7 @@ public static  class UpdateText  {
 	/// <summary>
 	/// 程序版本过低，请更新
 	/// </summary>
-	public static string app_update_comfirm {
+	public static string app_update_confirm {
 		// Only zh_CN and zhMO have text. The other languages return "".
 		get{ 
 			string zh="";
@@ -1735,7 +1735,7 @@ public static  class UpdateText  {
 	/// 程序版本过低，请更新按钮
 	/// </summary>
 	public static string app_update {
-		// This is the button paired with app_update_comfirm. Its zhMO text ends with two spaces,
+		// This is the button paired with app_update_confirm. Its zhMO text ends with two spaces,
 		// not the single trailing space used elsewhere.
 		get{ 
 			string zh="";
@@ -1776,7 +1776,7 @@ public static  class UpdateText  {
 	/// <summary>
 	/// 是否提交最近的日志
 	/// </summary>
-	public static string submit_log_comfirm {
+	public static string submit_log_confirm {
 		// This is a composite format string. The caller must pass the count as argument {0} to
 		// string.Format, or the braces are shown literally.
 		get{
@@ -1860,7 +1860,7 @@ public static  class UpdateText  {
 				zh = "";
 				break;
 			case LanguageType.zhMO:
-					// As in submit_log_comfirm, the zhMO text matches en_US apart from the
+					// As in submit_log_confirm, the zhMO text matches en_US apart from the
 					// trailing space.
 					zh = "Thanks For Your Time! ";
 					break;

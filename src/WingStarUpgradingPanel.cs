@@ -25,7 +25,7 @@ public class WingStarUpgradingPanel : MonoBehaviour
     private Database.wingstar m_nextWingStarDb;
 
     private int CostItemId = 4305;
-    private int CostCoinId = -2;
+    private int CostCoinId = UILabelTool.Gold;
     
     private Transform m_propList;
     private Vector3 m_propInitPos = new Vector3(0, -26, 0);

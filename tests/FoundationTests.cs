@@ -34,13 +34,13 @@ public class FoundationTests
     {
         try
         {
-            Assert.Equal("是否提交最近{0}次游戏日志？", UpdateText.submit_log_comfirm);
+            Assert.Equal("是否提交最近{0}次游戏日志？", UpdateText.submit_log_confirm);
             Localize.language = LanguageType.en_US;
-            Assert.Equal("Confirm To Submit Game Log Of Recent {0} Times?", UpdateText.submit_log_comfirm);
+            Assert.Equal("Confirm To Submit Game Log Of Recent {0} Times?", UpdateText.submit_log_confirm);
             Localize.language = LanguageType.zhMO;
-            Assert.Equal("Confirm To Submit Game Log Of Recent {0} Times? ", UpdateText.submit_log_comfirm);
+            Assert.Equal("Confirm To Submit Game Log Of Recent {0} Times? ", UpdateText.submit_log_confirm);
             Localize.language = (LanguageType)99;
-            Assert.Equal("", UpdateText.submit_log_comfirm);
+            Assert.Equal("", UpdateText.submit_log_confirm);
         }
         finally
         {
