@@ -173,16 +173,16 @@ public class FinalBattlepanel : UIScene
             FinalBattleAuctionResultPanel.Close();
         }
 
-        FinalBattleTipPanel gpanel =
+        FinalBattleTipPanel tipPanel =
         Singleton<Common.UIManager>.Instance.FindUISceneByType<FinalBattleTipPanel>();
-        if (gpanel)
+        if (tipPanel)
         {
             FinalBattleTipPanel.Close();
         }
 
-        FinalBattleAuctionPanel lpanel =
+        FinalBattleAuctionPanel auctionPanel =
         Singleton<Common.UIManager>.Instance.FindUISceneByType<FinalBattleAuctionPanel>();
-        if (lpanel)
+        if (auctionPanel)
         {
             FinalBattleAuctionPanel.Close();
         }

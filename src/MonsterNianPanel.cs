@@ -110,7 +110,7 @@ public class MonsterNianPanel : UIScene
             );
 
         // Removed again in OnPreDestroy.
-        Game.Sig.scene.slot_Disapear += UnselectMonster;
+        Game.Sig.scene.slot_Disappear += UnselectMonster;
         this.HideOtherPanel();
         this.SetMainPanelShowStatus(false);
         InitData();
@@ -420,7 +420,7 @@ public class MonsterNianPanel : UIScene
                 MonsterNianPanel.Close();
             }
 
-            Game.Sig.scene.slot_Disapear -= UnselectMonster;
+            Game.Sig.scene.slot_Disappear -= UnselectMonster;
         }
     }
 

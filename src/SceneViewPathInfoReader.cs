@@ -371,7 +371,7 @@ public class SceneViewPathInfoReader:Singleton<SceneViewPathInfoReader>
                     if (null != initediTweenPathEX)
                     {
                         initediTweenPathEX.PathName = pathData.curveName;
-                        initediTweenPathEX.totalePlayTime = pathData.curveTime;
+                        initediTweenPathEX.totalPlayTime = pathData.curveTime;
                         // The instance shares the stored list, so editing its nodes changes the
                         // cached path data.
                         initediTweenPathEX.nodes = pathData.nodes;//注意浅拷贝

@@ -109,11 +109,11 @@ public class FoundationTests
             Assert.Equal("Intro", path.gameObject.name);
             Assert.True(path.gameObject.activeInHierarchy);
             Assert.Equal(new[] { new Vector3(1, 2, 3), new Vector3(5, 6, 1) }, path.nodes);
-            Assert.Equal(4f, path.totalePlayTime);
+            Assert.Equal(4f, path.totalPlayTime);
 
             Assert.True(reader.InitializeiTweenPathEX("Boss", ref path));
             Assert.Equal(new[] { new Vector3(9, 8, 7) }, path.nodes);
-            Assert.Equal(2.5f, path.totalePlayTime);
+            Assert.Equal(2.5f, path.totalPlayTime);
 
             iTweenPathEX none = null;
             Assert.False(reader.InitializeiTweenPathEX("Empty", ref none));

@@ -36,7 +36,7 @@ namespace GwScene
                     LPersistentData.backboard.Write_ObjectSelected(null);
                     LPersistentData.backboard.Write_DisplaySelected(null);
                 }
-                Game.Sig.scene.emit_Disapear(msg.m_code);
+                Game.Sig.scene.emit_Disappear(msg.m_code);
             }
         }
     }
