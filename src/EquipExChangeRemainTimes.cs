@@ -246,7 +246,7 @@ public class FixedEquipExchangeLogic
         {
             panel.UpdateExchanged(id);
         }
-        string name = Locale.TextManager.GetText_S(Locale.TextDef.FinalBattle_SourceExchangeSucessed);
-        Singleton<SinglePanelMgr>.Instance.MessagePanel(MsgType.SystemPrompt, name, null, null, 0, MsgPriority.Low, true);
+        string tip = Locale.TextManager.GetText_S(Locale.TextDef.FinalBattle_SourceExchangeSucessed);
+        Singleton<SinglePanelMgr>.Instance.MessagePanel(MsgType.SystemPrompt, tip, null, null, 0, MsgPriority.Low, true);
     }
 }

@@ -84,49 +84,49 @@ public class FinalBattleAuctionPanel : Common.UIScene
 
     void Awake()
     {
-        Transform auctionName = transform.Find("Anchor/auction");
+        Transform auction = transform.Find("Anchor/auction");
 
-        Transform item = auctionName.Find("item");
+        Transform item = auction.Find("item");
         m_itemIcon = item.Find("Icon").GetComponent<UISprite>();
         m_itemQuality = item.Find("Quality").GetComponent<UISprite>();
         m_itemName = item.Find("Name").GetComponent<UILabel>();
         m_count = item.Find("count").GetComponent<UILabel>();
 
-        Transform auctionPrice = auctionName.Find("auctionPrice");
+        Transform auctionPrice = auction.Find("auctionPrice");
         m_auctionPriceIcon = auctionPrice.Find("Icon").GetComponent<UISprite>();
         m_auctionPrice = auctionPrice.Find("price").GetComponent<UILabel>();
 
-        Transform addPrice = auctionName.Find("addPrice");
+        Transform addPrice = auction.Find("addPrice");
         m_addPriceIcon = addPrice.Find("Icon").GetComponent<UISprite>();
         m_addPrice = addPrice.Find("price").GetComponent<UILabel>();
 
-        Transform countDown = auctionName.Find("countDown");
+        Transform countDown = auction.Find("countDown");
         m_time = countDown.Find("time").GetComponent<UILabel>();
         m_process = countDown.Find("process").GetComponent<UISprite>();
 
-        m_auctionBtn = auctionName.Find("auctionBtn").gameObject;
+        m_auctionBtn = auction.Find("auctionBtn").gameObject;
         btnColor = m_auctionBtn.transform.GetComponent<UIButtonColor>();
         // Plain assignment replaces any earlier click handler on the button.
         UIEventListener.Get(m_auctionBtn).onClick = ClickAuctionBtn;
 
-        UIEventListener.Get(auctionName.Find("giveUpBtn").gameObject).onClick = delegate(GameObject _obj)
+        UIEventListener.Get(auction.Find("giveUpBtn").gameObject).onClick = delegate(GameObject _obj)
         {
             Close();
         };
 
-        m_nameLabel = auctionName.Find("name").GetComponent<UILabel>();
+        m_nameLabel = auction.Find("name").GetComponent<UILabel>();
 
-        Transform dropbtn = auctionName.Find("DropDownButton");
+        Transform dropbtn = auction.Find("DropDownButton");
         UIEventListener.Get(dropbtn.Find("Btn").gameObject).onClick = ClickUpDownBtn;
 
-        Transform dropBg = auctionName.Find("DropDownBg");
+        Transform dropBg = auction.Find("DropDownBg");
         m_dropDownGo = dropBg.gameObject;
         m_dropDownGo.SetActive(false);
         m_labelTmp = dropBg.Find("tmp").gameObject;
         m_labelTmp.SetActive(false);
         m_labelGrid = dropBg.Find("SceneList");
 
-        Transform addBtn = auctionName.Find("addBtn");
+        Transform addBtn = auction.Find("addBtn");
         
         add_up = addBtn.Find("up").gameObject;
         add_upBox = add_up.GetComponent<BoxCollider>();
@@ -262,10 +262,10 @@ public class FinalBattleAuctionPanel : Common.UIScene
     #region ClickAuction
     private void ClickAuctionBtn(GameObject obj)
     {
-        uint _price = 0;
+        uint price = 0;
         // The bid is the increment shown in the label. A label that fails to parse sends 0.
-        uint.TryParse(m_addPrice.text,out _price);
-        Singleton<FinalBattleManager>.Instance.RequestAuction(_price);
+        uint.TryParse(m_addPrice.text,out price);
+        Singleton<FinalBattleManager>.Instance.RequestAuction(price);
     }
     #endregion
 

@@ -127,12 +127,12 @@ public class GentingResultPanel : UIScene
             //存活时间分数
             clone.transform.Find("4").GetComponent<UILabel>().text = msg.m_ranks[i].m_surviveTime.ToString();
             //存活时间
-            uint temp = msg.m_ranks[i].m_surviveTime;
+            uint surviveTime = msg.m_ranks[i].m_surviveTime;
             StringBuilder sb = new StringBuilder();
             // For example, 125 seconds gives 2 and 5 and shows "02:05". Above 99 minutes the
             // minute part just grows, so 6000 seconds shows "100:00".
-            uint minute = temp / 60;
-            uint second = temp % 60;
+            uint minute = surviveTime / 60;
+            uint second = surviveTime % 60;
             sb.Remove(0, sb.Length);
             sb.Append(minute.ToString("00"));
             sb.Append(":");

@@ -104,19 +104,19 @@ public class GentingRewordPanel : MonoBehaviour
         // The clone shown before this one drops its old tween and slides from y 19 up to y 80.
         if (m_haveClone.Count > 0)
         {
-            GameObject gos = m_haveClone[m_haveClone.Count - 1];
-            TweenPosition tweenDestroy = gos.GetComponent<TweenPosition>();
+            GameObject lastClone = m_haveClone[m_haveClone.Count - 1];
+            TweenPosition tweenDestroy = lastClone.GetComponent<TweenPosition>();
             if (tweenDestroy != null)
             {
                 Destroy(tweenDestroy);
             }
 			
-            TweenPosition tween1 = gos.AddComponent<TweenPosition>();
-            tween1.from = m_targetPos;
-			tween1.to = m_hidePos;
-            tween1.duration = 1;
-            tween1.enabled = true;
-            tween1.Play();
+            TweenPosition hideTween = lastClone.AddComponent<TweenPosition>();
+            hideTween.from = m_targetPos;
+			hideTween.to = m_hidePos;
+            hideTween.duration = 1;
+            hideTween.enabled = true;
+            hideTween.Play();
         }
 
         m_haveClone.Add(go);
