@@ -77,9 +77,10 @@ public class FinalBattleTests
             Assert.Equal("U2GS_FinalBattleInvite {\"m_inviteRoleID\":3}", client.Sent(1)[0]);
             NGUIInput.Click(Friends(client)[1].Find("Button").gameObject);
             Assert.Equal("邀请过于频繁，请30秒后再试", client.Text("PromptPanel/Text"));
-            client.Wait(14f);
+            // The count may end after 14 s, which closes the panel; the new start comes before that.
+            client.Wait(13f);
             client.Send("GS2U_FinalBattleMatchAck {\"m_cd\":" + GameTime.GetCurTime + "}");
-            client.Wait(16f);
+            client.Wait(17f);
             NGUIInput.Click(Friends(client)[1].Find("Button").gameObject);
             Assert.Equal(2, client.Sent(2).Length);
 
